@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// アチーブメントに関連付けられたステータスのクラス
+/// </summary>
+public class AchievementInnerStatus
+{
+}
