@@ -4,6 +4,8 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Text;
 
+// Second copy of ACHIEVEMENT_SYSTEM_MODE; the one in AchievementConditionData.cs is built.
+#if ACHIEVEMENT_SYSTEM_MODE_SECOND_COPY
 public enum ACHIEVEMENT_SYSTEM_MODE
 {
     Non = 0,//not initialized
@@ -11,6 +13,7 @@ public enum ACHIEVEMENT_SYSTEM_MODE
     SteamOnline = 2,
     FileMode = 3
 };
+#endif
 
 public class AchievementDictionary : Dictionary<string, AchievementInfo>
 {

@@ -1,10 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using SteamworksX;
-using SteamworksX.ugc;
-using SteamworksX.user;
-using SteamworksX.friends;
 
 /// <summary>
 /// Scrollable list of achievements from AchievementManager, followed by an optional Steam-offline
@@ -377,7 +373,7 @@ public class AchievementViewer : MenuButtonListWithScrollScript
 		Debug.Log ("-------------Steam mode " + _achievementManager.Mode);
 		// The offline notice is shown whenever the mode is not Online, even when achievements are
 		// listed.
-		if(_achievementManager.Mode != SteamworksXMode.Online){
+		if(_achievementManager.Mode != ACHIEVEMENT_SYSTEM_MODE.SteamOnline){
 			Contents temp = new Contents();
 			temp.name = Gettext.VS.Strings.T("Steamサーバにアクセスできません");
 			temp.explanation = Gettext.VS.Strings.T("Steamクライアントが非起動もしくは,サーバにアクセスできません");

@@ -22,7 +22,7 @@ public abstract class AirObject : DynamicObject {
 	public void AirObjectSetting() {
 		LayerSetting(this.GetComponent<PlayerController>());
 		// Only fills defaults left unset, so subclass values are kept.
-		if (unitType == Common.UnitTypeEnum.NONE) {
+		if (unitType == Common.UnitTypeEnum.DEFAULT) {
 			unitType = Common.UnitTypeEnum.AIR;
 		}
 		if (hudIcon == null) {

@@ -61,12 +61,12 @@ public class AirPlaneAnime : Common
 
         // The gear is snapped without animation to match the starting state. A plane spawned in
         // flight never shows a retraction, and one on the ground never shows gear lowering.
-        if (airPlane.flightStates == Common.FlightStatesEnum.Flying)
+        if (airPlane.flightStates == Common.FlightStatesEnum.Flight)
         {
             gearData.UpImmediate();
         }
 
-        if (airPlane.flightStates != Common.FlightStatesEnum.Flying)
+        if (airPlane.flightStates != Common.FlightStatesEnum.Flight)
         {
             gearData.DownImmediate();
         }
@@ -699,7 +699,7 @@ public class AirPlaneAnime : Common
         {
             if (trail[i] != null)
             {
-                if (airPlane.flightStates == Common.FlightStatesEnum.Flying || airPlane.flightStates == Common.FlightStatesEnum.Approaching)
+                if (airPlane.flightStates == Common.FlightStatesEnum.Flight || airPlane.flightStates == Common.FlightStatesEnum.Approaching)
                 {
                     // The trail fades in during a hard pull (pitch below -0.7), a steep roll, or
                     // while stall effects are strong. It fades out otherwise, and always when not
@@ -732,8 +732,8 @@ public class AirPlaneAnime : Common
 
     void Vaper()
     {
-        // Outside the Flying state, vapour emission is left at whatever it was last set to.
-        if (airPlane.flightStates == Common.FlightStatesEnum.Flying)
+        // Outside the Flight state, vapour emission is left at whatever it was last set to.
+        if (airPlane.flightStates == Common.FlightStatesEnum.Flight)
         {
             // Vapour shows above 5° AoA or as soon as any stall effect is present. Otherwise
             // emission is set to 0, while Play is still called, so the system stays running.
@@ -764,8 +764,8 @@ public class AirPlaneAnime : Common
     {
         // Gear calls fire only on a mismatch between flight state and gear position. Up or Down is
         // therefore requested once per change, not every frame.
-        if (airPlane.flightStates == Common.FlightStatesEnum.Flying && gearData.IsOpen == true) gearData.Up();
-        if (airPlane.flightStates != Common.FlightStatesEnum.Flying && gearData.IsOpen == false) gearData.Down();
+        if (airPlane.flightStates == Common.FlightStatesEnum.Flight && gearData.IsOpen == true) gearData.Up();
+        if (airPlane.flightStates != Common.FlightStatesEnum.Flight && gearData.IsOpen == false) gearData.Down();
     }
 
     void moveWingsCanard(float inputPitch, float inputRoll, float speedFactor)

@@ -387,7 +387,7 @@ public class ArcadeAllMissionScript : ArcadeScriptBase
     bool UpdateAchievementsUnique()
     {
         ACHIEVEMENT_SYSTEM_MODE mode = Common.achievementManager.Mode;
-        if (mode != ACHIEVEMENT_SYSTEM_MODE.Steam &&
+        if (mode != ACHIEVEMENT_SYSTEM_MODE.SteamOnline &&
             mode != ACHIEVEMENT_SYSTEM_MODE.SteamOffline)
         {
             //何もしない。
@@ -470,7 +470,7 @@ public class ArcadeAllMissionScript : ArcadeScriptBase
         }
 
         ACHIEVEMENT_SYSTEM_MODE mode = Common.achievementManager.Mode;
-        if (mode != ACHIEVEMENT_SYSTEM_MODE.Steam &&
+        if (mode != ACHIEVEMENT_SYSTEM_MODE.SteamOnline &&
             mode != ACHIEVEMENT_SYSTEM_MODE.SteamOffline)
         {
             //何もしない。

@@ -31,7 +31,7 @@ public class Barrel : Common
     protected GameObject gunPodLoopSEMaker;
     protected GameObject gunPodStopSEMaker;
     protected GameObject gunPodFireSEMaker;
-    public SoundType soundType = SoundType.EU;
+    public SoundType soundType = SoundType.LOWDAMP;
     private static float VulLoopVolume = 2f;
     public float gunPodSEMaxDistance = 800f;
 

@@ -1,9 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SteamworksX;
-using SteamworksX.ugc;
-using SteamworksX.user;
-using SteamworksX.friends;
 
 /// <summary>
 /// Four campaign save slots plus a return-to-title entry; choosing a slot opens the continue

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using VP = VariousParameters;
-using Common;
+using static Common;
 
 public partial class Controller {
     // ---------------------------------

@@ -175,7 +175,7 @@ public class ECMMaker : Common
                 {
                     Vector3 hostTransform = mark.transform.position;
                     WeaponObject guided = mark.GetComponent<WeaponObject>();
-                    if ((jammingIR && guided.guidanceType == GuidanceTypeEnum.HEATSEEKER) ||
+                    if ((jammingIR && guided.guidanceType == GuidanceTypeEnum.IR) ||
                         (jammingRadar && guided.guidanceType == GuidanceTypeEnum.RADAR) ||
                         (jammingOpticS && guided.guidanceType == GuidanceTypeEnum.OPTICS) ||
                         (jammingGPS && guided.guidanceType == GuidanceTypeEnum.GPS))

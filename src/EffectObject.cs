@@ -42,7 +42,7 @@ public abstract class EffectObject : ObjectBehaviour {
 	}
 
 	public void EffectObjectSetting () {
-		if (unitType == Common.UnitTypeEnum.NON) {
+		if (unitType == Common.UnitTypeEnum.DEFAULT) {
 			unitType = Common.UnitTypeEnum.EFFECT;
 		}
 	}

@@ -197,7 +197,7 @@ public class ExplosionScript : ExplosionObject
 	/// </summary>
 	IEnumerator Stop() {
 		// 指定した秒待つ
-		yield return CoroutineManager.Start(Common.WaitTime(this.option.smokeTime + this.FieldScale, this.gameObject));
+		yield return CoroutineManager.Start(Common.WaitTime(this.option.smokeTime + FieldScale, this.gameObject));
 		
 		// 削除後か破壊後だったら止まる
 		if (this == null || isDestroyed) {

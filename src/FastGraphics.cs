@@ -155,6 +155,24 @@ public class FastGraphics : MonoBehaviour
     }
     #endregion
 
+    //色ごとのマテリアル
+    static Dictionary<Color, Material> colorMaterialList = new Dictionary<Color, Material> ();
+
+    /// <summary>
+    /// Draws with an alpha blended material of the given colour, made once per colour.
+    /// </summary>
+    public static void DrawLine2D (Vector2 start, Vector2 end, float lineSize, Color color, Camera cam, int layer = 0, float distance = 1.0f)
+    {
+        Material mat;
+        if (!colorMaterialList.TryGetValue (color, out mat))
+        {
+            mat = new Material (_shaderAlphaBlended);
+            mat.SetColor ("_TintColor", color);
+            colorMaterialList.Add (color, mat);
+        }
+        DrawLine2D (start, end, lineSize, mat, cam, layer, distance);
+    }
+
     #region DrawLine2D ( Vector2 start, Vector2 end, float lineSize, Material mat, Camera cam, int layer = 0, float distance = 1.0f)
     /// <summary>
     /// 画面に没入した線を出す

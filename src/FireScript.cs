@@ -33,14 +33,14 @@ public class FireScript : FireObject
 		}
 
 		// 炎の大きさ設定
-		this.fire.GetComponent<ParticleSystem>().startSize = size * this.FieldScale;
+		this.fire.GetComponent<ParticleSystem>().startSize = size * FieldScale;
 		
 		// エフェクト開始
 		this.fire.GetComponent<ParticleSystem>().Play();
 		this.fireSEMaker.GetComponent<AudioSource>().Play();
 		
 		// 発生開始
-		this.CoroutineManager.Start(this.Stop());
+		CoroutineManager.Start(this.Stop());
 	}
 	
 	/// <summary>
@@ -62,7 +62,7 @@ public class FireScript : FireObject
 	
 	IEnumerator Stop() {
 		// 指定した秒待つ
-		yield return this.CoroutineManager.Start(Common.WaitTime(this.time, this.gameObject));
+		yield return CoroutineManager.Start(Common.WaitTime(this.time, this.gameObject));
 
 		// 削除後か破壊後だったら止まる
 		if (this == null || isDestroyed) {
@@ -74,7 +74,7 @@ public class FireScript : FireObject
 		this.fire.GetComponent<ParticleSystem>().Stop();
 		
 		// 指定した秒の間完全に消えるまで待つ
-		yield return this.CoroutineManager.Start(Common.WaitTime(3.0f, this.gameObject));
+		yield return CoroutineManager.Start(Common.WaitTime(3.0f, this.gameObject));
 
 		// 削除後か破壊後だったら止まる
 		if (this == null || isDestroyed) {

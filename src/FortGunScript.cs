@@ -556,7 +556,7 @@ public class FortGunScript : GroundObject
             // in the else branch.
             if (target.hp > 0 && aiming <= 0 && IsInRange(targetPosition) && !isObstacleExist)
             {
-                CoroutineManager.Start(barrelScript.Discharge(gameObject, target.gameObject));
+                CoroutineManager.Start(barrelScript.Discharge(gameObject, target.gameObject, null));
                 interval = reloadTime;
                 aiming = aimingTime;
             }

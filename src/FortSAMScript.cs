@@ -194,7 +194,7 @@ public class FortSAMScript : GroundObject
 
     public void Fire()
     {
-        launcher.Discharge(gameObject, target);
+        launcher.Discharge(gameObject, target, null);
     }
 
     public bool IsInRange(Vector3 position)

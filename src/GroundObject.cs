@@ -27,7 +27,7 @@ public abstract class GroundObject : DynamicObject
             LayerSetting(false);
         }
 
-        if (unitType == Common.UnitTypeEnum.NONE)
+        if (unitType == Common.UnitTypeEnum.DEFAULT)
             unitType = Common.UnitTypeEnum.GROUND;
         if (hudIcon == null)
         {

@@ -155,7 +155,7 @@ public class GunPodScript : WeaponPodObject { //
 
                 Vector3 screenPos;
 
-                if (ScriptFunction.reticleMode == ScriptFunction.ReticleModeEnum.REVISION) {
+                if (ScriptFunction.reticleMode == SaveData.Account.ReticleMode.TargetPositionPrediction) {
                     screenPos = Camera.main.WorldToScreenPoint(reticlePos);
                 }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using PylonFunction;
 using Gettext.VS;
 
 public class HUDScript : Common {
@@ -428,7 +427,7 @@ public class HUDScript : Common {
             this.UpdateViewMode();
             // Maps the saved HUD setting onto the controller every step, so a settings change
             // takes effect without a restart.
-            if (Common.MyAccount.hudMode == SaveData.Account.HUDMode.AllIndicatorsAreOn) {
+            if (Common.MyAccount.hudMode == SaveData.Account.HUDMode.All) {
                 this.controller.hudMode = HUDModeEnum.ALL;
             }
             else if (Common.MyAccount.hudMode == SaveData.Account.HUDMode.Meter) {
@@ -497,7 +496,7 @@ public class HUDScript : Common {
 
         // The failure view is placed 300 units to the side and slightly up, scaled by FieldScale,
         // and looks at the aircraft.
-        missileCameraTransform.position = this.transform.position + (Vector3.up * 0.2f + Vector3.right) * 300f * this.FieldScale;
+        missileCameraTransform.position = this.transform.position + (Vector3.up * 0.2f + Vector3.right) * 300f * FieldScale;
         missileCameraTransform.LookAt(this.transform.position);
         return true;
     }
@@ -544,14 +543,14 @@ public class HUDScript : Common {
             // from the target, and raised.
             missileCameraTransform.position = Vector3.Lerp(
                 missileCameraTransform.position,
-                missileTransform.position + ((missileTransform.position - target.transform.position).normalized + Vector3.up * FieldScale) * 50f * this.FieldScale,
+                missileTransform.position + ((missileTransform.position - target.transform.position).normalized + Vector3.up * FieldScale) * 50f * FieldScale,
                 0.5f);
             missileCameraTransform.LookAt(target.transform.position);
         }
         else {
             missileCameraTransform.position = Vector3.Lerp(
                 missileCameraTransform.position,
-                missileTransform.position + (-missileTransform.forward + missileTransform.up * this.FieldScale) * 50f * this.FieldScale,
+                missileTransform.position + (-missileTransform.forward + missileTransform.up * FieldScale) * 50f * FieldScale,
                 0.5f);
             missileCameraTransform.LookAt(missileTransform.position);
         }
@@ -600,7 +599,7 @@ public class HUDScript : Common {
         // z ≤ 0 means the target is behind the camera, and the screen position would be mirrored.
         if (targetPosNow.z > 0) {
             // Screen y points up but GUI y points down, hence Screen.height - y.
-            SimpleGraphics.DrawLine2D(new Vector2(targetPosNow.x, Screen.height - targetPosNow.y),
+            FastGraphics.DrawLine2D(new Vector2(targetPosNow.x, Screen.height - targetPosNow.y),
                                                 new Vector2(targetPosFuture.x, Screen.height - targetPosFuture.y),
                                                 2, HUDColor * 0.5f, hudCameraTransform.GetComponent<Camera>(), HUDLayerID);
         }
@@ -752,8 +751,8 @@ public class HUDScript : Common {
     private void UpdateCamera() {
         // FieldScale is used as the Lerp factor, and Mathf.Lerp clamps it to 0..1. A FieldScale of
         // 1 or more makes the camera follow the input instantly.
-        CamPitchFactor = Mathf.Lerp(CamPitchFactor, controller.inputCamPitch, this.FieldScale);
-        CamYawFactor = Mathf.Lerp(CamYawFactor, controller.inputCamYaw, this.FieldScale);
+        CamPitchFactor = Mathf.Lerp(CamPitchFactor, controller.inputCamPitch, FieldScale);
+        CamYawFactor = Mathf.Lerp(CamYawFactor, controller.inputCamYaw, FieldScale);
         // The target value grows with throttle and with speed: each 200 km/h adds 3, and throttle
         // 1 adds 0.6. It is eased at 3% per step, and the chase distance below grows by 20% of it.
         throttleFactor = Mathf.Lerp(throttleFactor, controller.inputThrottle * 0.3f + 0.3f + airPlane.GetComponent<Rigidbody>().velocity.magnitude * MPStoKPH / 200 * 3f, 0.03f);
@@ -793,7 +792,7 @@ public class HUDScript : Common {
                 this.spherePolar = Vector3.Slerp(this.spherePolar, -player.transform.up, -CamPitchFactor * 0.99f);
             }
         }
-        if (this.controller.controllerMode == PlayerController.ControllerModeEnum.Normal) {//通常フライト
+        if (this.controller.controllerMode == PlayerController.ControllerModeEnum.DEFAULT) {//通常フライト
             if (Common.MyAccount.viewMode == SaveData.Account.ViewMode.ThirdPersonView) {
                 //三人称視点
                 playerCameraTransform.position = player.transform.position + player.transform.up * (playerCameraDefaultPos.y + playerCameraErrorPos.y) - this.spherePolar * (playerCameraDefaultPos.z + playerCameraErrorPos.z) * (1 + 0.2f * throttleFactor);
@@ -839,9 +838,9 @@ public class HUDScript : Common {
     }
 
     private void UpdateShortRangeRadar() {
-        radarCameraTransform.position = player.transform.position + Vector3.up * radarheight * this.FieldScale;
+        radarCameraTransform.position = player.transform.position + Vector3.up * radarheight * FieldScale;
         radarCameraTransform.LookAt(player.transform.position, player.transform.forward);
-        radarCameraTransform.GetComponent<Camera>().orthographicSize = Common.RadarRange * this.FieldScale;
+        radarCameraTransform.GetComponent<Camera>().orthographicSize = Common.RadarRange * FieldScale;
         // x and width are pixel counts at 1080 lines turned into fractions of the screen width, so
         // the radar stays square. At 1920×1080: x ≈ 0.0089 and width ≈ 0.181, about 347 px, with a
         // height of 0.3213 × 1080 ≈ 347 px.
@@ -862,7 +861,7 @@ public class HUDScript : Common {
                 Debug.LogWarning("MissionArea isn't here!");
             }
         }
-        Vector3 radarCameraWorldPos = player.transform.position + Vector3.up * radarheight * this.FieldScale;
+        Vector3 radarCameraWorldPos = player.transform.position + Vector3.up * radarheight * FieldScale;
         Vector3 radarCameraWorldPosLookPoint = player.transform.position;
         if (missionArea) {
             var radarCameraLocalPosInMissionAreaSpace = missionArea.InverseTransformPoint(this.transform.position);//スケール伸縮を反映させた座標
@@ -873,17 +872,17 @@ public class HUDScript : Common {
                                               radarCameraLocalPosInMissionAreaSpace.z * missionArea.localScale.z);//スケール伸縮で正規化(Unit)されていた値を戻す。
 
             //X
-            if (missionArea.localScale.x * 0.5f + (5000 - Common.LongRadarRange) * this.FieldScale > 0) {
+            if (missionArea.localScale.x * 0.5f + (5000 - Common.LongRadarRange) * FieldScale > 0) {
                 if (radarCameraLocalPosInMissionAreaSpace.x > missionArea.localScale.x * 0.5f + (5000 - Common.LongRadarRange) * FieldScale) {
                     radarCameraWorldPos = new Vector3(missionArea.localScale.x * 0.5f + (5000 - Common.LongRadarRange) * FieldScale, radarCameraWorldPos.y, radarCameraWorldPos.z);
                     radarCameraWorldPosLookPoint = new Vector3(radarCameraWorldPos.x,
-                                                                                                   radarCameraWorldPos.y - radarheight * this.FieldScale,
+                                                                                                   radarCameraWorldPos.y - radarheight * FieldScale,
                                                                                                    radarCameraWorldPos.z);
                 }
                 if (radarCameraLocalPosInMissionAreaSpace.x < -(missionArea.localScale.x * 0.5f + (5000 - Common.LongRadarRange) * FieldScale)) {
                     radarCameraWorldPos = new Vector3(-(missionArea.localScale.x * 0.5f + (5000 - Common.LongRadarRange) * FieldScale), radarCameraWorldPos.y, radarCameraWorldPos.z);
                     radarCameraWorldPosLookPoint = new Vector3(radarCameraWorldPos.x,
-                                                                                                   radarCameraWorldPos.y - radarheight * this.FieldScale,
+                                                                                                   radarCameraWorldPos.y - radarheight * FieldScale,
                                                                                                    radarCameraWorldPos.z);
                 }
             } else {
@@ -891,27 +890,27 @@ public class HUDScript : Common {
                 // camera is fixed at x = 0.
                 radarCameraWorldPos = new Vector3(0, radarCameraWorldPos.y, radarCameraWorldPos.z);
                 radarCameraWorldPosLookPoint = new Vector3(radarCameraWorldPos.x,
-                                                                                               radarCameraWorldPos.y - radarheight * this.FieldScale,
+                                                                                               radarCameraWorldPos.y - radarheight * FieldScale,
                                                                                                radarCameraWorldPos.z);
             }
             //Z
-            if (missionArea.localScale.z * 0.5f + (5000 - Common.LongRadarRange) * this.FieldScale > 0) {
+            if (missionArea.localScale.z * 0.5f + (5000 - Common.LongRadarRange) * FieldScale > 0) {
                 if (radarCameraLocalPosInMissionAreaSpace.z > missionArea.localScale.z * 0.5f + (5000 - Common.LongRadarRange) * FieldScale) {
                     radarCameraWorldPos = new Vector3(radarCameraWorldPos.x, radarCameraWorldPos.y, missionArea.localScale.z * 0.5f + (5000 - Common.LongRadarRange) * FieldScale);
                     radarCameraWorldPosLookPoint = new Vector3(radarCameraWorldPos.x,
-                                                                                               radarCameraWorldPos.y - radarheight * this.FieldScale,
+                                                                                               radarCameraWorldPos.y - radarheight * FieldScale,
                                                                                                radarCameraWorldPos.z);
                 }
                 if (radarCameraLocalPosInMissionAreaSpace.z < -(missionArea.localScale.z * 0.5f + (5000 - Common.LongRadarRange) * FieldScale)) {
                     radarCameraWorldPos = new Vector3(radarCameraWorldPos.x, radarCameraWorldPos.y, -(missionArea.localScale.z * 0.5f + (5000 - Common.LongRadarRange) * FieldScale));
                     radarCameraWorldPosLookPoint = new Vector3(radarCameraWorldPos.x,
-                                                                                           radarCameraWorldPos.y - radarheight * this.FieldScale,
+                                                                                           radarCameraWorldPos.y - radarheight * FieldScale,
                                                                                            radarCameraWorldPos.z);
                 }
             } else {
                 radarCameraWorldPos = new Vector3(radarCameraWorldPos.x, radarCameraWorldPos.y, 0);
                 radarCameraWorldPosLookPoint = new Vector3(radarCameraWorldPos.x,
-                                                                                               radarCameraWorldPos.y - radarheight * this.FieldScale,
+                                                                                               radarCameraWorldPos.y - radarheight * FieldScale,
                                                                                                radarCameraWorldPos.z);
             }
         }
@@ -924,7 +923,7 @@ public class HUDScript : Common {
             0.015740741f,
             (500f * Screen.height) / (1080f * Screen.width),
             0.46296296f);
-        longRadarCameraTransform.GetComponent<Camera>().orthographicSize = Common.LongRadarRange * this.FieldScale;
+        longRadarCameraTransform.GetComponent<Camera>().orthographicSize = Common.LongRadarRange * FieldScale;
     }
 
     private void UpdateTargetCursor()
@@ -1041,7 +1040,7 @@ public class HUDScript : Common {
         if (cameraMode == CameraMode.Main) {
             string sp = string.Empty;
             string al = string.Empty;
-            if (Common.MyAccount.systemOfUnits == SaveData.Account.SystemOfUnits.MetreKilogram) {
+            if (Common.MyAccount.systemOfUnits == SaveData.Account.SystemOfUnits.Meter) {
                 sp = string.Empty + (int)(this.airPlane.Speed);
                 al = string.Empty + (int)(((player.transform.position.y + Common.AltitudeOffSet) * Common.AltitudeScale) / FieldScale);
             }
@@ -1309,7 +1308,7 @@ public class HUDScript : Common {
             Transform transform = dynamicObject.transform;
             distance = Vector3.Distance(playerPosition, transform.position);
             // Important units ignore the icon range limit.
-            if (distance > MaxHUDIconRange * this.FieldScale && !dynamicObject.isImportant)
+            if (distance > MaxHUDIconRange * FieldScale && !dynamicObject.isImportant)
                 continue;
             if (dynamicObject.hp <= 0)
                 continue;
@@ -1320,11 +1319,11 @@ public class HUDScript : Common {
             if (!dynamicObject.isImportant){
                 // Brightness and size fade with distance, from 1.0 close up to 0.3 at
                 // MaxHUDIconRange. Example: halfway gives 0.5 × 0.7 + 0.3 = 0.65.
-                colorMultiply = ((MaxHUDIconRange - distance / this.FieldScale) / MaxHUDIconRange) * 0.7f + 0.3f;
+                colorMultiply = ((MaxHUDIconRange - distance / FieldScale) / MaxHUDIconRange) * 0.7f + 0.3f;
             }else{
                 // Important units fade over the remaining range divided by 12000, clamped, so they
                 // never drop below 0.3.
-                colorMultiply = Mathf.Clamp01((MaxHUDIconRange - distance / this.FieldScale) / 12000.0f) * 0.7f + 0.3f;
+                colorMultiply = Mathf.Clamp01((MaxHUDIconRange - distance / FieldScale) / 12000.0f) * 0.7f + 0.3f;
             }
             iconSize = this.hudIconSize * colorMultiply * Screen.height / 1080f;
             GUI.skin.label.fontSize = (int)(this.hudFontSize * (Screen.height / 1080f));
@@ -1344,7 +1343,7 @@ public class HUDScript : Common {
                     dynamicObject.hudIcon = HUDIconMissileInst;
                 }
 
-                if (dynamicObject.unitTeam == UnitTeamEnum.PLAYER) {
+                if (dynamicObject.unitTeam == UnitTeamEnum.FRIEND) {
                     containerColor = Common.WeaponFriendContainerColor;
                 }
                 else {
@@ -1365,7 +1364,7 @@ public class HUDScript : Common {
                 if (dynamicObject.unitTeam == UnitTeamEnum.THERDFORCE) {
                     containerColor = Common.TherdForceContainerColor;
                 }
-                if (dynamicObject.unitTeam == UnitTeamEnum.PLAYER) {
+                if (dynamicObject.unitTeam == UnitTeamEnum.FRIEND) {
                     if (dynamicObject.targetFlag) {
                         GUI.color = Common.EscortFontColor;
                         GUI.skin.label.alignment = TextAnchor.MiddleRight;
@@ -1438,7 +1437,7 @@ public class HUDScript : Common {
                             rect = new Rect(hudPosition.x + iconSize * 0.3f,
                                 Screen.height - hudPosition.y + iconSize * 0.3f,
                                 GUI.skin.label.fontSize * 5, GUI.skin.label.fontSize + 5);
-                            GUI.Label(rect, string.Empty + (int)(distance / this.FieldScale));
+                            GUI.Label(rect, string.Empty + (int)(distance / FieldScale));
                             // Alpha is reduced by sin(10t), which makes targeted icons blink.
                             GUI.color = containerColor - Color.black * Mathf.Sin(Time.timeSinceLevelLoad * 10);
                         }
@@ -1454,7 +1453,7 @@ public class HUDScript : Common {
                 rect = new Rect(hudPosition.x + iconSize * 0.3f,
                     Screen.height - hudPosition.y + iconSize * 0.3f,
                     GUI.skin.label.fontSize * 5, GUI.skin.label.fontSize + 5);
-                GUI.Label(rect, string.Empty + (int)(distance / this.FieldScale));
+                GUI.Label(rect, string.Empty + (int)(distance / FieldScale));
                 GUI.color = containerColor - Color.black * Mathf.Sin(Time.timeSinceLevelLoad * 10);
             } else {
                 GUI.color = containerColor;

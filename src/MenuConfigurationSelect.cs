@@ -1,5 +1,5 @@
 using UnityEngine;
-using Common;
+using static Common;
 
 /// <summary>
 /// Popup listing the three saved key configurations plus Cancel; choosing one sets

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Common;
+using static Common;
 
 /// <summary>
 /// Top controller settings menu. It adds its sub-menus in Awake so that their Start methods can

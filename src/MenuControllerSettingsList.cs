@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using Common;
+using static Common;
 
 /// <summary>
 /// Right-hand summary column. It has two rows, showing the input device and the active config, that

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Gettext.VS;
-using SaveData;
+using static SaveData;
 
 public class MenuTargetSelectMode : MenuButtonListScript
 {

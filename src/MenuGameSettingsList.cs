@@ -82,7 +82,7 @@ public class MenuGameSettingsList : MenuLabelListWithClickableScript
 
 		// Labels are written in the same row order as MenuGameSettings. An unexpected value only
 		// logs an error, and the label keeps its previous name.
-		if (Common.MyAccount.viewMode == SaveData.Account.ViewMode.BackView)
+		if (Common.MyAccount.viewMode == SaveData.Account.ViewMode.ThirdPersonView)
 		{
 			contents[I].name = Gettext.VS.Strings.T ("後方視点");
 		}
@@ -100,7 +100,7 @@ public class MenuGameSettingsList : MenuLabelListWithClickableScript
 		{
 			contents[I].name = Gettext.VS.Strings.T ("ズーム");
 		}
-		else if (Common.MyAccount.cameraZoomMode == SaveData.Account.CameraZoomMode.Normal)
+		else if (Common.MyAccount.cameraZoomMode == SaveData.Account.CameraZoomMode.Default)
 		{
 			contents[I].name = Gettext.VS.Strings.T ("ノーマル");
 		}
@@ -128,7 +128,7 @@ public class MenuGameSettingsList : MenuLabelListWithClickableScript
 		}
 		I++;
 
-		if (Common.MyAccount.hudMode == SaveData.Account.HUDMode.Normal)
+		if (Common.MyAccount.hudMode == SaveData.Account.HUDMode.All)
 		{
 			contents[I].name = Gettext.VS.Strings.T ("すべて表示");
 		}
@@ -146,7 +146,7 @@ public class MenuGameSettingsList : MenuLabelListWithClickableScript
 		}
 		I++;
 
-		if (Common.MyAccount.systemOfUnits == SaveData.Account.SystemOfUnits.Metre)
+		if (Common.MyAccount.systemOfUnits == SaveData.Account.SystemOfUnits.Meter)
 		{
 			contents[I].name = Gettext.VS.Strings.T ("メートル表示");
 		}
@@ -176,7 +176,7 @@ public class MenuGameSettingsList : MenuLabelListWithClickableScript
 			}
 			I++;
 
-			if (Common.MyAccount.reticleMode == SaveData.Account.ReticleMode.TargetExpectedPosition)
+			if (Common.MyAccount.reticleMode == SaveData.Account.ReticleMode.TargetPositionPrediction)
 			{
 				contents[I].name = Gettext.VS.Strings.T ("目標の予想位置");
 			}
@@ -210,8 +210,8 @@ public class MenuGameSettingsList : MenuLabelListWithClickableScript
 			}
 			I++;
 
-			// Any mode other than HighThreat is shown as all units.
-			if (Common.MyAccount.targetSelectMode == SaveData.Account.TargetSelectMode.HighThreat)
+			// Any mode other than RiskyUnitsOnly is shown as all units.
+			if (Common.MyAccount.targetSelectMode == SaveData.Account.TargetSelectMode.RiskyUnitsOnly)
 			{
 				contents[I].name = Gettext.VS.Strings.T ("高脅威ユニットのみ");
 			}

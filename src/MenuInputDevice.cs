@@ -1,5 +1,5 @@
 using UnityEngine;
-using Common;
+using static Common;
 
 /// <summary>
 /// Popup that switches between joypad plus keyboard and keyboard only, then returns control to the

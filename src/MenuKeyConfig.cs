@@ -1,5 +1,5 @@
 using UnityEngine;
-using Common;
+using static Common;
 
 /// <summary>
 /// Per-config submenu that opens the axis, button and keyboard editors, the settings file loader

@@ -60,8 +60,8 @@ public class ObjectList : ScriptableObject
 					if(unit.targetFlag == false) nonTargetList.Add(unit);
 				
 				}
-				if(unit.unitTeam == Common.UnitTeamEnum.HERO) {
-					// HERO units split on targetFlag: false goes to friendList, true to
+				if(unit.unitTeam == Common.UnitTeamEnum.FRIEND) {
+					// FRIEND units split on targetFlag: false goes to friendList, true to
 					// escortList.
 					if(unit.targetFlag == false) friendList.Add(unit);
 					if(unit.targetFlag == true) escortList.Add(unit);
@@ -92,7 +92,7 @@ public class ObjectList : ScriptableObject
 				if(unit.targetFlag == true) targetList.Remove(unit);
 				if(unit.targetFlag == false) nonTargetList.Remove(unit);	
 			}
-			if(unit.unitTeam == Common.UnitTeamEnum.HERO) {
+			if(unit.unitTeam == Common.UnitTeamEnum.FRIEND) {
 				if(unit.targetFlag == false) friendList.Remove(unit);
 				if(unit.targetFlag == true) escortList.Remove(unit);
 			}
@@ -155,7 +155,7 @@ public class ObjectList : ScriptableObject
 					if(unit.targetFlag == true) targetList.Add(unit);
 					if(unit.targetFlag == false) nonTargetList.Add(unit);	
 				}
-				if(unit.unitTeam == Common.UnitTeamEnum.HERO) {
+				if(unit.unitTeam == Common.UnitTeamEnum.FRIEND) {
 					if(unit.targetFlag == false) friendList.Add(unit);
 					if(unit.targetFlag == true) escortList.Add(unit);
 				}	

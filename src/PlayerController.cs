@@ -874,7 +874,7 @@ public class PlayerController:Common
 				beforeTarget=null;
 				NextTarget=null;
 			}
-			if(ScriptFunction.targetSelectMode==TargetSelectMode.LockModeImportantFront){
+			if(ScriptFunction.targetSelectMode==SaveData.Account.TargetSelectMode.RiskyUnitsOnly){
 				LockModeImportantFront(reverseFlag);
 			}else{
 				LockModeAllSearch(reverseFlag);
@@ -1433,7 +1433,7 @@ public class PlayerController:Common
 	}
 
 	/// <summary>
-	/// The real lock test: a living, unlockable non-player unit within HUD range and 20° of the
+	/// The real lock test: a living, unlockable non-friendly unit within HUD range and 20° of the
 	/// nose, and within the current weapon's lock range for its unit type. It fails when the
 	/// selected pylon has no usable weapon (id −1).
 	/// </summary>
@@ -1443,7 +1443,7 @@ public class PlayerController:Common
 		if (t.hp <= 0)
 			return false;
 
-		if (t.unitTeam == UnitTeamEnum.PLAYER)
+		if (t.unitTeam == UnitTeamEnum.FRIEND)
 			return false;
 
 		if (t.isUnLock)
@@ -1502,7 +1502,7 @@ public class PlayerController:Common
 		if (t.hp <= 0)
 			return false;
 
-		if (t.unitTeam == UnitTeamEnum.PLAYER)
+		if (t.unitTeam == UnitTeamEnum.FRIEND)
 			return false;
 
 		if (t.isUnLock)
@@ -1577,7 +1577,7 @@ public class PlayerController:Common
 		if (t.hp <= 0)
 			return false;
 
-		if (t.unitTeam == UnitTeamEnum.PLAYER)
+		if (t.unitTeam == UnitTeamEnum.FRIEND)
 			return false;
 
 		if (t.isUnLock)
@@ -1606,7 +1606,7 @@ public class PlayerController:Common
 		if (t.hp <= 0)
 			return false;
 
-		if (t.unitTeam == UnitTeamEnum.PLAYER)
+		if (t.unitTeam == UnitTeamEnum.FRIEND)
 			return false;
 
 		if (t.isUnLock)
@@ -1638,7 +1638,7 @@ public class PlayerController:Common
 		if (t.hp <= 0)
 			return false;
 
-		if (t.unitTeam == UnitTeamEnum.PLAYER)
+		if (t.unitTeam == UnitTeamEnum.FRIEND)
 			return false;
 
 		if (t.isUnLock)
@@ -2009,7 +2009,7 @@ public class PlayerController:Common
 	//Pullup警報
 	bool UpdateAlertPullUp()
 	{
-		if(airPlane.flightStates != AirPlane.FlightStates.ON_GROUND) {
+		if(airPlane.flightStates != Common.FlightStatesEnum.Taxiing) {
 			Ray ray = new Ray( transform.position, Vector3.down*100*FieldScale );
 			bool pullUpFlag = false;
 		//地面に近くなるとPullUpアラート
@@ -2102,7 +2102,7 @@ public class PlayerController:Common
 			if ( limiterOldState != airPlane.inputLimiterOff) {
 				var limitorTimeAchiv=0f;
 				const string AchievementDataKey="T_LimOffTime";
-				if( achievementManager.StatusGetFloat( AchievementDataKey, out limitorTimeAchiv ) )
+				if( achievementManager.StatusGetFloat( AchievementDataKey, ref limitorTimeAchiv ) )
 				{
 					achievementManager.StatusSetFloat(AchievementDataKey, limitorTimeAchiv + limiterOffTime);
 				}

@@ -218,7 +218,8 @@ public class ReplayManager : Common
     public enum CameraMode
     {
         HUD,
-        Select
+        Select,
+        Random
     }
     public CameraMode cameraMode = CameraMode.Select;
     List<float> randomFactor = new List<float> { };

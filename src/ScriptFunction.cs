@@ -772,7 +772,7 @@ public abstract class ScriptFunction : Common
 			GUI.Button(RectCenter(-ImportantMessage.Length * 35 * 0.5f, -250, ImportantMessage.Length * 35, 70), ImportantMessage);
 		}
 		
-		if(HUDScript.cameraMode == HUDScript.CameraMode.NomalCamera){
+		if(HUDScript.cameraMode == HUDScript.CameraMode.Main){
 			// The HUD lines blink: alpha drops by clamp(sin(t*20)), so they are fully visible for
 			// half of each cycle of about 0.31s.
 			GUI.color = HUDColor - Color.black * Mathf.Clamp01(Mathf.Sin( Time.timeSinceLevelLoad * 20));

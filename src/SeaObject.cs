@@ -14,8 +14,8 @@ public abstract class SeaObject : DynamicObject {
 
     public void SeaObjectSetting() {
         LayerSetting(GetComponent<PlayerController>());
-        // Only the generic UNIT type is replaced; a type set in the Inspector is kept.
-        if (unitType == Common.UnitTypeEnum.UNIT) {
+        // Only the generic DEFAULT type is replaced; a type set in the Inspector is kept.
+        if (unitType == Common.UnitTypeEnum.DEFAULT) {
             unitType = Common.UnitTypeEnum.SEA;
         }
 

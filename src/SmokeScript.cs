@@ -38,7 +38,7 @@ public class SmokeScript : SmokeObject
 		this.smokeSEMaker.GetComponent<AudioSource>().Play();
 		
 		// 発生開始
-		this.CoroutineManager.Start(this.StopEmit());
+		CoroutineManager.Start(this.StopEmit());
 	}
 	
 	/// <summary>
@@ -63,7 +63,7 @@ public class SmokeScript : SmokeObject
 	/// </summary>
 	IEnumerator StopEmit() {
 		// 指定した秒待つ
-		yield return this.CoroutineManager.Start(Common.WaitTime(this.time, this.gameObject));
+		yield return CoroutineManager.Start(Common.WaitTime(this.time, this.gameObject));
 
 		// 削除後か破壊後だったら止まる
 		if (this == null || isDestroyed) {
@@ -74,7 +74,7 @@ public class SmokeScript : SmokeObject
 		this.smoke.GetComponent<ParticleSystem>().Stop();
 		
 		// 指定した秒の間完全に消えるまで待つ
-		yield return this.CoroutineManager.Start(Common.WaitTime(this.smoke.GetComponent<ParticleSystem>().startLifetime, this.gameObject));
+		yield return CoroutineManager.Start(Common.WaitTime(this.smoke.GetComponent<ParticleSystem>().startLifetime, this.gameObject));
 
 		// 削除後か破壊後だったら止まる
 		if (this == null || isDestroyed) {

@@ -30,7 +30,7 @@ public class SparkScirpt : SparkObject
 		}
 		
 		// 効果音の設定
-		this.sparkSEMaker.GetComponent<AudioSource>().maxDistance = (this.maxDistance * this.FieldScale);
+		this.sparkSEMaker.GetComponent<AudioSource>().maxDistance = (this.maxDistance * FieldScale);
 		
 		// サイズの設定
 		this.spark.GetComponent<ParticleSystem>().startSpeed = this.size;
@@ -40,7 +40,7 @@ public class SparkScirpt : SparkObject
 		this.sparkSEMaker.GetComponent<AudioSource>().Play();
 		
 		// 停止開始
-		this.CoroutineManager.Start(this.Stop());
+		CoroutineManager.Start(this.Stop());
 	}
 	
 	void Update() {
@@ -52,7 +52,7 @@ public class SparkScirpt : SparkObject
 	
 	IEnumerator Stop() {
 		// 指定した秒待つ
-		yield return this.CoroutineManager.Start(Common.WaitTime(this.time, this.gameObject));
+		yield return CoroutineManager.Start(Common.WaitTime(this.time, this.gameObject));
 
 		// 削除後か破壊後だったら止まる
 		if (this == null || isDestroyed) {

@@ -48,7 +48,7 @@ public class SplashSandScript : SplashObject
 		this.splashSEMaker.GetComponent<AudioSource>().Play();
 
 		// 停止開始
-		this.CoroutineManager.Start(this.Stop());
+		CoroutineManager.Start(this.Stop());
 	}
 	
 	void Update() {
@@ -60,7 +60,7 @@ public class SplashSandScript : SplashObject
 	
 	IEnumerator Stop() {
 		// 指定した秒待つ
-		yield return this.CoroutineManager.Start(Common.WaitTime(5, this.gameObject));
+		yield return CoroutineManager.Start(Common.WaitTime(5, this.gameObject));
 
 		// 削除後か破壊後だったら止まる
 		if (this == null || isDestroyed) {

@@ -42,7 +42,7 @@ public class SplashScript : SplashObject
 		this.splashSEMaker.GetComponent<AudioSource>().Play();
 
 		// 停止開始
-		this.CoroutineManager.Start(this.Stop());
+		CoroutineManager.Start(this.Stop());
 	}
 	
 	void Update() {
@@ -54,7 +54,7 @@ public class SplashScript : SplashObject
 	
 	IEnumerator Stop() {
 		// 指定した秒待つ
-		yield return this.CoroutineManager.Start(Common.WaitTime(this.time, this.gameObject));
+		yield return CoroutineManager.Start(Common.WaitTime(this.time, this.gameObject));
 
 		// 削除後か破壊後だったら止まる
 		if (this == null || isDestroyed) {

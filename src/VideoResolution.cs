@@ -44,7 +44,7 @@ public class VideoResolution : Common
         //! @brief アスペクト比算出
         public float CalcAspectValue()
         {
-            return CalcAspectValue(reso);
+            return VideoResolution.CalcAspectValue(reso);
         }
     }
     /// <summary>

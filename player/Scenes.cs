@@ -1,0 +1,18 @@
+// The start's scene table: for each scene name the game loads, the root objects with the scripts that drive it and
+// the inspector values the code needs to move on. Nothing else of a scene (terrain, models, art) is written.
+using UnityEngine;
+
+public static class Scenes
+{
+	public static void Register()
+	{
+		FrameLoop.Scenes["Title"] = () => Root("Title", typeof(LogoScript), typeof(TitleScript));
+	}
+
+	static GameObject Root(string name, params System.Type[] scripts)
+	{
+		GameObject root = new GameObject(name);
+		foreach (System.Type script in scripts) root.AddComponent(script);
+		return root;
+	}
+}

@@ -1,0 +1,17 @@
+// Stand-in for Unity's Light and LightShadows, written from the scripts' calls: a light that holds its values.
+namespace UnityEngine
+{
+	public enum LightShadows
+	{
+		None = 0,
+		Hard = 1,
+		Soft = 2,
+	}
+
+	public class Light : Behaviour
+	{
+		public LightShadows shadows = LightShadows.None;
+		public float intensity = 1f;
+		public float range = 10f;
+	}
+}
