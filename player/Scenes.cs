@@ -2,12 +2,25 @@
 // the inspector values the code needs to move on. Nothing else of a scene (terrain, models, art) is written.
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
 	public static void Register()
 	{
 		FrameLoop.Scenes["Title"] = () => Root("Title", typeof(LogoScript), typeof(TitleScript));
+		RegisterMenus();
+		RegisterAchievements();
+		RegisterArcade();
+		RegisterMissions();
+		RegisterReplay();
+		RegisterOthers();
 	}
+
+	static partial void RegisterMenus();
+	static partial void RegisterAchievements();
+	static partial void RegisterArcade();
+	static partial void RegisterMissions();
+	static partial void RegisterReplay();
+	static partial void RegisterOthers();
 
 	static GameObject Root(string name, params System.Type[] scripts)
 	{

@@ -443,7 +443,7 @@ public class AchievementManager : Common
     }
 
     /// <summary>
-    /// Counts the completion achievement itself in the total. With 10 entries and 9 unlocked, the
+    /// Counts the completion achievement itself in the total. With 97 entries and 96 unlocked, the
     /// remaining one is taken to be the completion achievement, and it gets unlocked.
     /// </summary>
     public bool UpdateAchievementAllUnlocked()
@@ -469,9 +469,9 @@ public class AchievementManager : Common
         //残り1つになったら，すべてのアチーブメント取得を解除
         if (unlockedNum == achievementNum - 1)
         {
-            // Re-enters UnlockAchievement; after this the count is 10/10, so the nested check
+            // Re-enters UnlockAchievement; after this the count is 97/97, so the nested check
             // returns false and the recursion stops.
-            UnlockAchievement("CompleteAllAchivement");
+            UnlockAchievement("CompleteAllAch");
             return true;
         }
 
