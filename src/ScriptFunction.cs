@@ -534,6 +534,10 @@ public abstract class ScriptFunction : Common
 				// The campaign moves forward before the replay coroutine starts, so the next
 				// mission is stored even if leaving the scene is cut short.
 				MyAccount.campaignList[MyAccount.usingCampaignNumber].campaignNumber = nextCampaignNumber;	// キャンペーンを進める
+				if(string.IsNullOrEmpty(nextSceneName)){
+					// In a campaign, an empty target goes to MissionSelecter, which loads the next mission or Title.
+					nextSceneName = "MissionSelecter";
+				}
 			}else{
 				if(string.IsNullOrEmpty(nextSceneName)){
 					// Outside a campaign, an empty target sends the player back to FreeMission.

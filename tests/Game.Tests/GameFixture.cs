@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -23,10 +25,21 @@ public abstract class GameTest : IDisposable
 	protected static void Restart()
 	{
 		FrameLoop.Reset();
-		foreach (Type type in typeof(Common).Assembly.GetTypes().Where(t => t.TypeInitializer != null && !t.ContainsGenericParameters))
+		// Reflection does not run a type initializer a second time, and the compiler leaves out initializers that give
+		// the default value (IsLoadOnce=false): clear every static field, then call each type initializer's code.
+		Type[] types = typeof(Common).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters).ToArray();
+		foreach (FieldInfo field in types.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)).Where(f => !f.IsLiteral && !f.IsInitOnly))
 		{
-			type.TypeInitializer.Invoke(null, null);
+			field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
 		}
+		DynamicMethod initialize = new DynamicMethod("Initialize", null, Type.EmptyTypes, typeof(GameTest).Module, true);
+		ILGenerator il = initialize.GetILGenerator();
+		foreach (Type type in types.Where(t => t.TypeInitializer != null))
+		{
+			il.Emit(OpCodes.Call, type.TypeInitializer);
+		}
+		il.Emit(OpCodes.Ret);
+		initialize.Invoke(null, null);
 		Scenes.Register();
 	}
 

@@ -66,9 +66,10 @@ namespace UnityEngine
 			}
 		}
 
+		// Application.Quit ends the frames: none runs after the one that asked to quit.
 		public static void RunFrames(int n)
 		{
-			for (int i = 0; i < n; i++) Step();
+			for (int i = 0; i < n && !QuitRequested; i++) Step();
 		}
 
 		// Frames of the frame rate (captureFramerate, or 60), whatever timeScale is.

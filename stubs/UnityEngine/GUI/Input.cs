@@ -1,4 +1,4 @@
-// Stand-in for the engine's Input, written from the scripts' calls: a per-frame key, mouse and named-axis state set by the driver.
+// Stand-in for the engine's Input, written from the scripts' calls: a per-frame key, mouse and named-axis state and the plugged-in pads, set by the driver.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -11,6 +11,7 @@ public static class Input
 	static readonly HashSet<KeyCode> heldKeys = new HashSet<KeyCode>();
 	static readonly bool[] heldMouse = new bool[MouseButtonCount];
 	static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+	static string[] joystickNames = new string[0];
 
 	// This frame's state.
 	static readonly HashSet<KeyCode> frameKeys = new HashSet<KeyCode>();
@@ -79,8 +80,15 @@ public static class Input
 		axes[name] = value;
 	}
 
+	// The pads the driver has plugged in, by name, in the order they are numbered.
+	public static void SetJoystickNames(params string[] names)
+	{
+		joystickNames = (string[])names.Clone();
+	}
+
 	public static void Reset()
 	{
+		joystickNames = new string[0];
 		heldKeys.Clear();
 		frameKeys.Clear();
 		downKeys.Clear();
@@ -140,7 +148,7 @@ public static class Input
 
 	public static string[] GetJoystickNames()
 	{
-		return new string[0];
+		return (string[])joystickNames.Clone();
 	}
 
 	public static bool anyKeyDown

@@ -1,0 +1,141 @@
+using System;
+using UnityEngine;
+
+// Builds the small mission scenes the mission tests need, with the game's own classes as a scene holds them: a mission
+// root with its script, units with their colliders and parts, and prefabs kept under an inactive holder (so they do not
+// wake) and handed to the fields that spawn them.
+public static class MissionScene
+{
+	static GameObject prefabs;
+
+	// Registers the builder as a scene and loads it; the builder runs with Awake held until the whole scene exists.
+	public static void Load(Action build)
+	{
+		FrameLoop.Scenes["MissionTest"] = () =>
+		{
+			prefabs = new GameObject("Prefabs");
+			prefabs.SetActive(false);
+			build();
+		};
+		FrameLoop.Start("MissionTest");
+	}
+
+	public static GameObject Root<T>() where T : Component
+	{
+		GameObject root = new GameObject("MissionRoot");
+		root.AddComponent<T>();
+		return root;
+	}
+
+	public static GameObject Place(string name, Vector3 position, Transform parent = null)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent;
+		go.transform.position = position;
+		return go;
+	}
+
+	// A prefab: made active below the inactive holder, so a copy of it is active and wakes.
+	public static GameObject Prefab(string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = prefabs.transform;
+		return go;
+	}
+
+	public static T Unit<T>(string name, Common.UnitTeamEnum team, Vector3 position, float radius = 2f, Transform parent = null) where T : DynamicObject
+	{
+		GameObject go = Place(name, position, parent);
+		go.AddComponent<SphereCollider>().radius = radius;
+		T unit = go.AddComponent<T>();
+		unit.unitTeam = team;
+		return unit;
+	}
+
+	// A friendly or hostile ground unit that just stands there: a tank with its Car and body.
+	public static TankScript Tank(string name, Common.UnitTeamEnum team, Vector3 position, Transform parent = null)
+	{
+		TankScript tank = Unit<TankScript>(name, team, position, 2f, parent);
+		// No terrain to stand on in these scenes: the body (Car requires one) is held still.
+		tank.GetComponent<Rigidbody>().isKinematic = true;
+		tank.CarStates = TankScript.CarStatesEnum.STOP;
+		return tank;
+	}
+
+	// A gun bullet prefab: BulletScript with its trigger collider.
+	public static GameObject Bullet()
+	{
+		GameObject bullet = Prefab("Bullet");
+		bullet.AddComponent<SphereCollider>().radius = 0.5f;
+		bullet.AddComponent<Rigidbody>();
+		bullet.AddComponent<BulletScript>().unitName = "Bullet";
+		return bullet;
+	}
+
+	// An AA gun: FortGunScript with its Barrel, a turning body, a barrel and a muzzle.
+	public static FortGunScript Gun(Common.UnitTeamEnum team, Vector3 position, GameObject bullet)
+	{
+		GameObject go = Place("FortGun", position);
+		go.AddComponent<SphereCollider>().radius = 2f;
+		Barrel barrel = go.AddComponent<Barrel>();
+		FortGunScript gun = go.AddComponent<FortGunScript>();
+		gun.unitTeam = team;
+		gun.body = Place("Body", position, go.transform);
+		gun.barrel = Place("Barrel", position + Vector3.up, gun.body.transform);
+		GameObject muzzle = Place("Muzzle", position + Vector3.up + Vector3.forward * 2f, gun.barrel.transform);
+		barrel.bullet = new[] { bullet };
+		barrel.muzzle = new[] { muzzle };
+		return gun;
+	}
+
+	// A missile prefab: the guidance script (it brings its Missile) with a trigger collider.
+	public static GameObject Missile(System.Type guidance)
+	{
+		GameObject missile = Prefab(guidance.Name);
+		missile.AddComponent<SphereCollider>().radius = 0.5f;
+		((MissileObject)missile.AddComponent(guidance)).unitName = guidance.Name;
+		return missile;
+	}
+
+	// A SAM site: FortSAMScript with its Launcher, a turning body and a barrel.
+	public static FortSAMScript Sam(Common.UnitTeamEnum team, Vector3 position, GameObject missile)
+	{
+		GameObject go = Place("FortSAM", position);
+		go.AddComponent<SphereCollider>().radius = 2f;
+		Launcher launcher = go.AddComponent<Launcher>();
+		FortSAMScript sam = go.AddComponent<FortSAMScript>();
+		sam.unitTeam = team;
+		sam.fcsPower = 10f;
+		sam.body = Place("Body", position, go.transform);
+		sam.barrel = Place("Barrel", position + Vector3.up, sam.body.transform);
+		launcher.weapon = missile;
+		launcher.launchPos = new[] { Place("LaunchPos", position + Vector3.up * 2f, sam.barrel.transform) };
+		return sam;
+	}
+
+	// The player unit placed in the scene (the placeholder the mission takes in test mode), from the player-unit prefab.
+	public static GameObject Player(Vector3 position)
+	{
+		return (GameObject)UnityEngine.Object.Instantiate(Resources.Load("PlayerUnit/SAF-22"), position, Quaternion.identity);
+	}
+
+	// The mission area: its scale is the box the player must stay in.
+	public static GameObject Area(Vector3 size)
+	{
+		GameObject area = new GameObject("MissionArea");
+		area.transform.localScale = size;
+		return area;
+	}
+
+	// A mission with the player: the anti-ground mission script, its area, the player and one enemy target far off (so
+	// the mission is not cleared at once).
+	public static TankScript PlayerMission(Vector3 playerPosition)
+	{
+		Root<AntiGroundScript>();
+		Area(new Vector3(2000f, 2000f, 2000f));
+		Player(playerPosition);
+		TankScript target = Tank("Target", Common.UnitTeamEnum.ENEMY, new Vector3(0f, 0f, 900f));
+		target.targetFlag = true;
+		return target;
+	}
+}
