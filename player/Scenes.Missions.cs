@@ -28,9 +28,9 @@ public static partial class Scenes
 		};
 		FrameLoop.Scenes["M01"] = () =>
 		{
+			Unit("Player", null, new Vector3(0, 1000, 0), Common.UnitTeamEnum.FRIEND, true);
 			M01_MissionScript mission = Inactive<M01_MissionScript>("M01");
 			mission.voiceData = Resources.Load("Mission/M01/VoiceData") as VoiceMessagePool;
-			Unit("Player", mission.transform, new Vector3(0, 1000, 0), Common.UnitTeamEnum.FRIEND, true);
 			mission.erissScript = Unit("Eriss", mission.transform, new Vector3(40, 1000, -40), Common.UnitTeamEnum.FRIEND, false).GetComponent<FighterScript>();
 			mission.groupBeginer = Groups(mission.transform, "Beginer", 2);
 			mission.groupEasy = Groups(mission.transform, "Easy", 2);
@@ -57,14 +57,14 @@ public static partial class Scenes
 		FrameLoop.Scenes["AntiAirScript"] = () => AntiAir().gameObject.SetActive(true);
 		FrameLoop.Scenes["AntiGroundScript"] = () =>
 		{
+			Unit("Player", null, new Vector3(0, 1000, 0), Common.UnitTeamEnum.FRIEND, true);
 			AntiGroundScript mission = Inactive<AntiGroundScript>("AntiGroundScript");
-			Unit("Player", mission.transform, new Vector3(0, 1000, 0), Common.UnitTeamEnum.FRIEND, true);
 			mission.gameObject.SetActive(true);
 		};
 		FrameLoop.Scenes["AntiSeaScript"] = () =>
 		{
+			Unit("Player", null, new Vector3(0, 1000, 0), Common.UnitTeamEnum.FRIEND, true);
 			AntiSeaScript mission = Inactive<AntiSeaScript>("AntiSeaScript");
-			Unit("Player", mission.transform, new Vector3(0, 1000, 0), Common.UnitTeamEnum.FRIEND, true);
 			mission.gameObject.SetActive(true);
 		};
 	}
@@ -72,9 +72,9 @@ public static partial class Scenes
 	// The anti-air mission root, filled but not yet awake: its four formations (empty here) and its reinforcements.
 	public static AntiAirScript AntiAir()
 	{
+		Unit("Player", null, new Vector3(0, 1000, 0), Common.UnitTeamEnum.FRIEND, true);
 		AntiAirScript mission = Inactive<AntiAirScript>("AntiAirScript");
 		mission.voiceData = Resources.Load("Mission/AntiAir/VoiceData") as VoiceMessagePool;
-		Unit("Player", mission.transform, new Vector3(0, 1000, 0), Common.UnitTeamEnum.FRIEND, true);
 		mission.waveCenter = Child("WaveCenter", mission.transform, true);
 		mission.waveUp = Child("WaveUp", mission.transform, true);
 		mission.waveLeft = Child("WaveLeft", mission.transform, true);
@@ -126,7 +126,9 @@ public static partial class Scenes
 
 	// A unit of the scene, made from the player-unit prefab (the only unit model written): the copy is taken before it
 	// wakes; the player's placeholder keeps its PlayerController and Player tag, any other unit loses them and its HUD
-	// and flies by its AI for its team (enemies are targets). Under an inactive parent it wakes with that parent.
+	// and flies by its AI for its team (enemies are targets). Under an inactive parent it wakes with that parent. The
+	// player's placeholder is a root of its own, made first (scene objects wake in the order made) before the mission root spawns the chosen unit, so the chosen
+	// unit starts last and stays ScriptFunction.PlayerUnitTrans after the placeholder gives way to it.
 	public static GameObject Unit(string name, Transform parent, Vector3 position, Common.UnitTeamEnum team, bool player)
 	{
 		GameObject prefab = Resources.Load("PlayerUnit/SAF-22") as GameObject;

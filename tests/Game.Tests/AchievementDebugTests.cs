@@ -25,12 +25,12 @@ public class AchievementDebugTests : GameTest
 		{
 			PlayerMission(new Vector3(0, 100, 0));
 			a = Ship("ShipA", new Vector3(0.3f, 100f, 70f));
+			b = Ship("ShipB", new Vector3(0.3f, 100f, 72f));
 		});
 		Input.SetKey(KeyCode.X, true);
 		FrameLoop.RunSeconds(1.5f);
 		Input.SetKey(KeyCode.X, false);
 		System.Console.WriteLine("A destroyed " + a.IsDestroyed + " 3min " + Common.achievementManager.GetAchievementState("3Min2Ship"));
-		b = Ship("ShipB", ScriptFunction.PlayerUnitTrans.position + ScriptFunction.PlayerUnitTrans.forward * 70f);
 		Input.SetKey(KeyCode.X, true);
 		FrameLoop.RunSeconds(1.5f);
 		Input.SetKey(KeyCode.X, false);

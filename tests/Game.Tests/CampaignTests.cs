@@ -219,7 +219,6 @@ public class CampaignTests : GameTest
 	[Fact]
 	public void AFailedCampaignMissionCountsARebirthAndGoesToFreeMission()
 	{
-		var w = new StreamWriter("/tmp/campaign/dbg/log2.txt"); w.AutoFlush = true; System.Console.SetError(w);
 		FromHangarInCampaign(0);
 		System.Action table = FrameLoop.Scenes["AntiGroundScript"];
 		FrameLoop.Scenes["AntiGroundScript"] = () =>

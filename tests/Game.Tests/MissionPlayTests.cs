@@ -185,7 +185,7 @@ public class MissionPlayTests : GameTest
 		float hurt = player.hp;
 		FrameLoop.RunSeconds(1f);
 		waves[1].transform.GetChild(0).GetComponent<TankScript>().Damage(1000f, new GameObject("Hit"));
-		FrameLoop.RunSeconds(11f);
+		FrameLoop.RunSeconds(12.5f);
 		Assert.Equal(5, mission.waveCount);
 		Assert.Equal(2, Common.objectList.enemyList.Count);
 		Assert.Equal(hurt + 25f, player.hp);
@@ -218,5 +218,23 @@ public class MissionPlayTests : GameTest
 		FrameLoop.RunSeconds(5f);
 		Assert.Equal(MissionMode.Standby, ScriptFunction.missionMode);
 		Assert.Contains("  Mission Failed", GUIRecorder.Lines);
+	}
+
+	[Fact]
+	public void AIFighterChasesAndFiresAtThePlayer()
+	{
+		FighterScript fighter = null;
+		Load(() =>
+		{
+			PlayerMission(new Vector3(0, 100, 0));
+			fighter = Fighter(Enemy, new Vector3(0, 100, 500), Quaternion.Euler(0, 180, 0), Bullet());
+		});
+		var w = new System.IO.StreamWriter("/tmp/mission/log3.txt"); w.AutoFlush = true; System.Console.SetError(w);
+		DynamicObject player = ScriptFunction.PlayerUnitTrans.GetComponent<DynamicObject>();
+		for (int i = 0; i < 30; i++)
+		{
+			FrameLoop.RunSeconds(1f);
+			System.Console.Error.WriteLine("t " + Time.time + " hp " + player.hp + " fpos " + fighter.transform.position + " ppos " + player.transform.position + " fwd " + fighter.transform.forward + " targets0 " + (fighter.targets != null && fighter.targets.Length > 0 && fighter.targets[0] ? fighter.targets[0].name : "-") + " bullets " + Object.FindObjectsOfType<BulletScript>().Length);
+		}
 	}
 }

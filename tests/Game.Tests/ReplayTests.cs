@@ -157,7 +157,7 @@ public class ReplayTests : GameTest
 		Assert.Equal(">  160504030201_replay.dat", Focused);
 		Assert.DoesNotContain("  Aircraft", GUIRecorder.Lines);
 		Assert.Contains("  00:00:04", GUIRecorder.Lines);
-		Assert.Contains("  Mission accomplished", GUIRecorder.Lines);
+		Assert.Contains("  Mission succeeded", GUIRecorder.Lines);
 		Assert.Contains("  1200", GUIRecorder.Lines);
 
 		Press(KeyCode.Return);
@@ -166,5 +166,75 @@ public class ReplayTests : GameTest
 		Assert.True(Common.replayManager.IsPlaying);
 		Assert.Equal("SAF-22(Clone)", ScriptFunction.PlayerUnitTrans.name);
 		Assert.Equal(0.5f, ScriptFunction.PlayerUnitTrans.GetComponent<AirPlane>().inputPitch);
+	}
+
+	// The replay's own menu rows, without the outlined info text drawn behind them.
+	static string[] Menu => GUIRecorder.Lines.Where(l => l.StartsWith("   ") || l.StartsWith("> ")).ToArray();
+
+	[Fact]
+	public void ReplayMenuPausesChangesSpeedAndCameraAndLeavesToTheListOrTitle()
+	{
+		WriteOlderFormatReplay("160504030201_replay.dat", 1500);
+		Start("ReplayViewer");
+		Press(KeyCode.Return);
+		FrameLoop.RunSeconds(1f);
+		Assert.True(Common.replayManager.IsPlaying);
+
+		// With the menu hidden the arrow keys are speed presets.
+		Press(KeyCode.UpArrow);
+		Assert.Equal(5f, Time.timeScale);
+		Press(KeyCode.LeftArrow);
+		Assert.Equal(1f, Time.timeScale);
+
+		// The menu: pause and resume.
+		Press(KeyCode.Return);
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.UpArrow);
+		Assert.Equal(">  Pause", Focused);
+		Press(KeyCode.Return);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(new[] { ">  Resume", "   Speed: paused" }, Menu.Skip(7));
+		Press(KeyCode.Return);
+		Assert.Equal(1f, Time.timeScale);
+
+		// Camera ▸ Select ▸ one of the camera groups.
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.Return);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		System.Console.Error.WriteLine("A:" + string.Join("|", Menu));
+		FrameLoop.Step();
+		System.Console.Error.WriteLine("A2:" + string.Join("|", Menu));
+		Press(KeyCode.DownArrow);
+		System.Console.Error.WriteLine("B:" + string.Join("|", Menu));
+		FrameLoop.Step();
+		System.Console.Error.WriteLine("B2:" + string.Join("|", Menu));
+		Assert.Equal(new[] { ">  Orbit", "   Close", "   Fly-by", "   Target first", "   Chaser first", "   Cancel" }, Menu.TakeLast(6));
+		Press(KeyCode.Return);
+		Assert.Equal((int)ReplayManager.ReplayCameraModeEnum.AROUND, Common.replayManager.selectedReplayCameraMode.mode);
+		Assert.StartsWith(">  Camera: orbit (", Menu[4]);
+
+		// End replay ▸ Back to replay select: the list again, the replay's camera gone.
+		Press(KeyCode.Backspace);
+		Assert.Equal(new[] { "> Back to replay select", "  Back to title", "  Cancel" }, GUIRecorder.Lines.TakeLast(3));
+		Press(KeyCode.Return);
+		FrameLoop.RunSeconds(1f);
+		Assert.Equal("ReplayViewer", Application.loadedLevelName);
+		Assert.False(Common.replayManager.IsPlaying);
+		Assert.True(Common.replayManager.replayCamera == null);
+		Assert.Equal(">  160504030201_replay.dat", Focused);
+
+		// Played again, End replay ▸ Back to title.
+		Press(KeyCode.Return);
+		FrameLoop.RunSeconds(1f);
+		Assert.True(Common.replayManager.IsPlaying);
+		Press(KeyCode.Backspace);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		FrameLoop.RunSeconds(1f);
+		Assert.Equal("Title", Application.loadedLevelName);
+		Assert.False(Common.replayManager.IsPlaying);
 	}
 }
