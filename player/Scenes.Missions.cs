@@ -126,9 +126,9 @@ public static partial class Scenes
 
 	// A unit of the scene, made from the player-unit prefab (the only unit model written): the copy is taken before it
 	// wakes; the player's placeholder keeps its PlayerController and Player tag, any other unit loses them and its HUD
-	// and flies by its AI for its team (enemies are targets). Under an inactive parent it wakes with that parent. The
-	// player's placeholder is a root of its own, made first (scene objects wake in the order made) before the mission root spawns the chosen unit, so the chosen
-	// unit starts last and stays ScriptFunction.PlayerUnitTrans after the placeholder gives way to it.
+	// and flies by its AI for its team (enemies are targets). Under an inactive parent it wakes with that parent.
+	// The player's placeholder is a root of its own, made before the mission root (scene objects wake in the order
+	// made), so the unit the mission spawns starts last and stays ScriptFunction.PlayerUnitTrans.
 	public static GameObject Unit(string name, Transform parent, Vector3 position, Common.UnitTeamEnum team, bool player)
 	{
 		GameObject prefab = Resources.Load("PlayerUnit/SAF-22") as GameObject;
@@ -144,7 +144,8 @@ public static partial class Scenes
 			unit.layer = 0;
 		}
 		FighterScript fighter = unit.GetComponent<FighterScript>();
-		// Each pylon carries its first weapon, as a unit placed in a scene has them chosen in the inspector.
+		// Each pylon carries its first weapon, as a unit placed in a scene has them chosen in the inspector; the AI's
+		// route and option settings, which the player-unit prefab leaves out, are the defaults a scene unit would hold.
 		Weapon[] pylons = unit.GetComponent<FCS>().weapon;
 		fighter.selectWeapon = new GameObject[pylons.Length];
 		for (int i = 0; i < pylons.Length; i++) fighter.selectWeapon[i] = pylons[i].weaponData[0].name;

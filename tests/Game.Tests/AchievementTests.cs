@@ -2,20 +2,36 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static MissionScene;
 
 public class AchievementTests : GameTest
 {
-	// A mission scene's root (its script makes the mission's kill counters at Start); then the player downs three
-	// enemy planes within a minute, each kill counted as DynamicObject counts the player's kill of a plane.
-	static void DownThreePlanesInAMinute()
+	// An enemy ship as a scene holds it: ShipScript with its collider and the splashes it stops and starts when it sinks.
+	static ShipScript Ship(string name, Vector3 position)
 	{
-		FrameLoop.Scenes["AchievementMission"] = () => new GameObject("Mission").AddComponent<TempRoot>();
-		FrameLoop.Start("AchievementMission");
-		for (int i = 0; i < 3; i++)
+		ShipScript ship = Unit<ShipScript>(name, Common.UnitTeamEnum.ENEMY, position, 3f);
+		ship.maxSpeed = 0f;
+		ship.hp = 10f;
+		ship.sideSplashL = Place("SplashL", position, ship.transform).AddComponent<ParticleEmitter>();
+		ship.sideSplashR = Place("SplashR", position, ship.transform).AddComponent<ParticleEmitter>();
+		ship.surfaceSplash = Place("Surface", position, ship.transform).AddComponent<ParticleSystem>();
+		ship.sinkSplash = Place("Sink", position, ship.transform).AddComponent<ParticleSystem>();
+		return ship;
+	}
+
+	// A mission with the player and two enemy ships side by side in the line of fire: the player's gun sinks both.
+	static void SinkTwoShipsWithTheGun()
+	{
+		ShipScript[] ships = null;
+		Load(() =>
 		{
-			FrameLoop.RunSeconds(1f);
-			ScriptFunction.AddKillAirplaneCount();
-		}
+			PlayerMission(new Vector3(0f, 100f, 0f));
+			ships = new[] { Ship("ShipA", new Vector3(-1.5f, 100f, 70f)), Ship("ShipB", new Vector3(2.1f, 100f, 70f)) };
+		});
+		Input.SetKey(KeyCode.X, true);
+		FrameLoop.RunSeconds(2.5f);
+		Input.SetKey(KeyCode.X, false);
+		Assert.All(ships, ship => Assert.True(ship.IsDestroyed));
 	}
 
 	// Title ▸ Achievements.
@@ -26,9 +42,10 @@ public class AchievementTests : GameTest
 		Press(KeyCode.Return);
 	}
 
+	// Up from the first row wraps to the last, Back to title.
 	static void BackToTitle()
 	{
-		Press(KeyCode.DownArrow);
+		Press(KeyCode.UpArrow);
 		Assert.Equal("> Back to title", Focused);
 		Press(KeyCode.Return);
 		Assert.Equal("> Arcade mode", GUIRecorder.Lines[0]);
@@ -41,9 +58,9 @@ public class AchievementTests : GameTest
 		Assert.Equal(new[] { "> No achievements unlocked", "  Back to title", "  No achievements unlocked" }, GUIRecorder.Lines);
 		BackToTitle();
 
-		DownThreePlanesInAMinute();
+		SinkTwoShipsWithTheGun();
 		OpenViewer();
-		Assert.Equal(new[] { "> Lightning Speed:  unlocked", "  Back to title" }, GUIRecorder.Lines.Take(2));
+		Assert.Contains("  Speed Star:  unlocked", GUIRecorder.Lines);
 		BackToTitle();
 
 		// Back saved the account's achievement table: it loads back from the file with its flags.
@@ -51,27 +68,27 @@ public class AchievementTests : GameTest
 		Common.MyAccount.achievementTable.Apply();
 		Dictionary<string, bool> table = Common.MyAccount.achievementTable.GetTable();
 		Assert.Equal(97, table.Count);
-		Assert.True(table["1Min3Plane"]);
+		Assert.True(table["3Min2Ship"]);
 		Assert.False(table["TODAY_ACE"]);
 
 		Restart();
 		OpenViewer();
-		Assert.Equal("> Lightning Speed:  unlocked", GUIRecorder.Lines[0]);
+		Assert.Contains("  Speed Star:  unlocked", GUIRecorder.Lines);
 	}
 
 	[Fact]
-	public void KillsUnlockAndCountAndBothLastToTheNextStart()
+	public void TwoShipsSunkWithinThreeMinutesUnlockAndCountAndBothLastToTheNextStart()
 	{
 		Start("Title");
-		DownThreePlanesInAMinute();
-		Assert.True(Common.achievementManager.GetAchievementState("1Min3Plane"));
+		SinkTwoShipsWithTheGun();
+		Assert.True(Common.achievementManager.GetAchievementState("3Min2Ship"));
 
 		Restart();
 		Start("Title");
-		int planes = 0;
-		Assert.True(Common.achievementManager.GetAchievementState("1Min3Plane"));
-		Assert.True(Common.achievementManager.StatusGetInt("T_KillPlaneCnt", ref planes));
-		Assert.Equal(3, planes);
+		int ships = 0;
+		Assert.True(Common.achievementManager.GetAchievementState("3Min2Ship"));
+		Assert.True(Common.achievementManager.StatusGetInt("T_KillShipCnt", ref ships));
+		Assert.Equal(2, ships);
 	}
 
 	[Fact]
@@ -88,14 +105,11 @@ public class AchievementTests : GameTest
 		manager.UnlockAchievement(others[0]);
 		Assert.True(manager.GetAchievementState("CompleteAllAch"));
 
-		// All 97 listed, the completion (number 1) first; Up wraps to the last row, Back to title, and it works.
+		// All 97 listed, the completion (number 1) first, and the list scrolls down to its last row, which works.
 		Press(KeyCode.DownArrow);
 		Press(KeyCode.Return);
 		Assert.Equal("> “All Clear”:  unlocked", GUIRecorder.Lines[0]);
 		Assert.Equal("  Back to title", GUIRecorder.Lines[97]);
-		Press(KeyCode.UpArrow);
-		Assert.Equal("> Back to title", Focused);
-		Press(KeyCode.Return);
-		Assert.Equal("Title", Application.loadedLevelName);
+		BackToTitle();
 	}
 }

@@ -219,22 +219,4 @@ public class MissionPlayTests : GameTest
 		Assert.Equal(MissionMode.Standby, ScriptFunction.missionMode);
 		Assert.Contains("  Mission Failed", GUIRecorder.Lines);
 	}
-
-	[Fact]
-	public void AIFighterChasesAndFiresAtThePlayer()
-	{
-		FighterScript fighter = null;
-		Load(() =>
-		{
-			PlayerMission(new Vector3(0, 100, 0));
-			fighter = Fighter(Enemy, new Vector3(0, 100, 500), Quaternion.Euler(0, 180, 0), Bullet());
-		});
-		var w = new System.IO.StreamWriter("/tmp/mission/log3.txt"); w.AutoFlush = true; System.Console.SetError(w);
-		DynamicObject player = ScriptFunction.PlayerUnitTrans.GetComponent<DynamicObject>();
-		for (int i = 0; i < 30; i++)
-		{
-			FrameLoop.RunSeconds(1f);
-			System.Console.Error.WriteLine("t " + Time.time + " hp " + player.hp + " fpos " + fighter.transform.position + " ppos " + player.transform.position + " fwd " + fighter.transform.forward + " targets0 " + (fighter.targets != null && fighter.targets.Length > 0 && fighter.targets[0] ? fighter.targets[0].name : "-") + " bullets " + Object.FindObjectsOfType<BulletScript>().Length);
-		}
-	}
 }

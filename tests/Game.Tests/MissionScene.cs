@@ -138,30 +138,4 @@ public static class MissionScene
 		target.targetFlag = true;
 		return target;
 	}
-
-	// An AI fighter as a scene holds one: body, trigger box, AirPlane, FCS with a gun (Barrel and GunPodScript), and
-	// FighterScript.
-	public static FighterScript Fighter(Common.UnitTeamEnum team, Vector3 position, Quaternion rotation, GameObject bullet)
-	{
-		GameObject go = Place("Fighter", position);
-		go.transform.rotation = rotation;
-		go.AddComponent<Rigidbody>();
-		go.AddComponent<BoxCollider>().size = new Vector3(1.4f, 0.5f, 1.9f);
-		go.AddComponent<AirPlane>();
-		FCS fcs = go.AddComponent<FCS>();
-		GameObject gun = Place("gun", position + rotation * Vector3.forward, go.transform);
-		gun.transform.rotation = rotation;
-		Barrel barrel = gun.AddComponent<Barrel>();
-		barrel.bullet = new[] { bullet };
-		barrel.muzzle = new[] { gun };
-		GunPodScript pod = gun.AddComponent<GunPodScript>();
-		pod.unitName = "Gun";
-		pod.unitTeam = team;
-		pod.weaponType = WeaponObject.WeaponType.GunBullet;
-		pod.barrel = gun;
-		fcs.gunBarrel = new[] { gun };
-		FighterScript fighter = go.AddComponent<FighterScript>();
-		fighter.unitTeam = team;
-		return fighter;
-	}
 }

@@ -64,7 +64,7 @@ public class OptionsTests : GameTest
 		Keys(KeyCode.DownArrow, KeyCode.Return);
 		Assert.True(Shown("> Cockpit view"));
 		Down(10);
-		Assert.Equal(">  敵のミサイル迎撃", Focused);
+		Assert.Equal(">  Enemy missile interception", Focused);
 		Keys(KeyCode.Return, KeyCode.DownArrow, KeyCode.Return);
 		Assert.True(Shown("> Off"));
 

@@ -130,6 +130,7 @@ public class ReplayTests : GameTest
 		Assert.Equal(">  " + file, Focused);
 		Assert.DoesNotContain(GUIRecorder.Lines, l => l.Contains("notes"));
 		Assert.Contains("   Back to title", GUIRecorder.Lines);
+		Assert.Contains("  Normal", GUIRecorder.Lines);
 		Assert.Contains("  SAF-22", GUIRecorder.Lines);
 		Assert.Contains("  AAM-120/AAM-9", GUIRecorder.Lines);
 		Assert.Contains("  " + TimeSpan.FromSeconds((int)clearTime), GUIRecorder.Lines);
@@ -143,8 +144,9 @@ public class ReplayTests : GameTest
 		Assert.True(Common.replayManager.IsPlaying);
 		FrameLoop.RunSeconds(clearTime);
 		Assert.False(Common.replayManager.IsPlaying);
-		// Reading the last logged step ends the playback, so that step is not noted.
-		int[] steps = flown.Keys.OrderBy(k => k).SkipLast(1).ToArray();
+		// The step that reads the last entry of the log ends the playback before the probe notes it.
+		int logged = Common.replayManager.replayData.log.Count(l => l != null);
+		int[] steps = flown.Keys.Where(k => k < logged).OrderBy(k => k).ToArray();
 		Assert.True(steps.Length > 150);
 		Assert.Equal(steps.Select(k => flown[k]), steps.Select(k => replayed.Path.TryGetValue(k, out Vector3 p) ? p : Vector3.zero));
 	}
@@ -169,6 +171,9 @@ public class ReplayTests : GameTest
 	}
 
 	// The replay's own menu rows, without the outlined info text drawn behind them.
+	// The innermost open menu draws last, so its focused row is the last one marked.
+	static string Innermost => GUIRecorder.Lines.Last(l => l.StartsWith("> "));
+
 	static string[] Menu => GUIRecorder.Lines.Where(l => l.StartsWith("   ") || l.StartsWith("> ")).ToArray();
 
 	[Fact]
@@ -204,13 +209,10 @@ public class ReplayTests : GameTest
 		Press(KeyCode.Return);
 		Press(KeyCode.DownArrow);
 		Press(KeyCode.DownArrow);
-		System.Console.Error.WriteLine("A:" + string.Join("|", Menu));
-		FrameLoop.Step();
-		System.Console.Error.WriteLine("A2:" + string.Join("|", Menu));
 		Press(KeyCode.DownArrow);
-		System.Console.Error.WriteLine("B:" + string.Join("|", Menu));
-		FrameLoop.Step();
-		System.Console.Error.WriteLine("B2:" + string.Join("|", Menu));
+		Assert.Equal(">  Select", Innermost);
+		Press(KeyCode.Return);
+		Press(KeyCode.DownArrow);
 		Assert.Equal(new[] { ">  Orbit", "   Close", "   Fly-by", "   Target first", "   Chaser first", "   Cancel" }, Menu.TakeLast(6));
 		Press(KeyCode.Return);
 		Assert.Equal((int)ReplayManager.ReplayCameraModeEnum.AROUND, Common.replayManager.selectedReplayCameraMode.mode);
@@ -218,7 +220,8 @@ public class ReplayTests : GameTest
 
 		// End replay ▸ Back to replay select: the list again, the replay's camera gone.
 		Press(KeyCode.Backspace);
-		Assert.Equal(new[] { "> Back to replay select", "  Back to title", "  Cancel" }, GUIRecorder.Lines.TakeLast(3));
+		Assert.Equal("> Back to replay select", Innermost);
+		Assert.Contains("  Back to title", GUIRecorder.Lines);
 		Press(KeyCode.Return);
 		FrameLoop.RunSeconds(1f);
 		Assert.Equal("ReplayViewer", Application.loadedLevelName);
@@ -226,10 +229,20 @@ public class ReplayTests : GameTest
 		Assert.True(Common.replayManager.replayCamera == null);
 		Assert.Equal(">  160504030201_replay.dat", Focused);
 
-		// Played again, End replay ▸ Back to title.
+		// Played again: Play from start runs it anew from its first step; End replay ▸ Back to title.
+		Press(KeyCode.Return);
+		FrameLoop.RunSeconds(3f);
+		Press(KeyCode.Return);
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.UpArrow);
+		Assert.Equal(">  Play from start", Focused);
 		Press(KeyCode.Return);
 		FrameLoop.RunSeconds(1f);
 		Assert.True(Common.replayManager.IsPlaying);
+		Assert.InRange(Common.replayManager.currentTime, 0f, 0.5f);
+		Assert.InRange(ScriptFunction.clearTime, 0f, 0.5f);
 		Press(KeyCode.Backspace);
 		Press(KeyCode.DownArrow);
 		Press(KeyCode.Return);

@@ -177,30 +177,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		// What the game's serialization gives a new script: "" for strings, empty arrays and lists, new instances of
-		// [Serializable] classes, where the field's initializer left null.
-		internal static void FillSerialized(object o, Type type, int depth)
-		{
-			if (type.Assembly == s_Engine || depth > 7) return;
-			for (Type t = type; t != null && !IsCoreBase(t); t = t.BaseType)
-			{
-				foreach (FieldInfo f in t.GetFields(Declared))
-				{
-					if (!IsSerialized(f) || f.GetValue(o) != null || typeof(Object).IsAssignableFrom(f.FieldType)) continue;
-					Type ft = f.FieldType;
-					if (ft == typeof(string)) f.SetValue(o, "");
-					else if (ft.IsArray) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
-					else if (ft.IsGenericType) f.SetValue(o, Activator.CreateInstance(ft));
-					else if (!ft.IsValueType && ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
-					{
-						object v = Activator.CreateInstance(ft, true);
-						FillSerialized(v, ft, depth + 1);
-						f.SetValue(o, v);
-					}
-				}
-			}
-		}
-
 		// Objects that are not part of a hierarchy (materials, ScriptableObjects ...): a field copy.
 		static Object ClonePlain(Object original)
 		{

@@ -76,7 +76,6 @@ namespace UnityEngine
 					if (t != null && GetComponent(t) == null) AddComponent(t);
 			}
 			Component c = (Component)Activator.CreateInstance(componentType, true);
-			Cloner.FillSerialized(c, componentType, 0);
 			c.m_GameObject = this;
 			m_Components.Add(c);
 			Engine.ComponentAdded(c);
