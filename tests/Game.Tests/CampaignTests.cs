@@ -189,16 +189,11 @@ public class CampaignTests : GameTest
 		AntiAirScript mission = null;
 		FrameLoop.Scenes["AntiAirScript"] = () =>
 		{
+			// Three in the centre formation; the other three formations are already down to none.
 			mission = Scenes.AntiAir();
 			center = new FighterScript[3];
-			for (int i = 0; i < 3; i++)
-			{
-				center[i] = Fighter(mission.waveCenter.transform, new Vector3(i * 200, 1000, 6000));
-				Fighter(mission.waveUp.transform, new Vector3(i * 200, 3000, 6000));
-				Fighter(mission.waveLeft.transform, new Vector3(-6000, 1000, i * 200));
-				Fighter(mission.waveRight.transform, new Vector3(6000, 1000, i * 200));
-			}
-			for (int i = 0; i < 4; i++) Fighter(mission.groupNoraml[i].transform, new Vector3(i * 200, 1000, -6000));
+			for (int i = 0; i < 3; i++) center[i] = Fighter(mission.waveCenter.transform, new Vector3(i * 200, 1000, 6000));
+			Fighter(mission.groupNoraml[0].transform, new Vector3(0, 1000, -6000));
 			mission.gameObject.SetActive(true);
 		};
 		Start("AntiAirScript");
@@ -206,14 +201,63 @@ public class CampaignTests : GameTest
 
 		// The briefing lines play, then the formations are watched.
 		Assert.True(RunUntil(() => GUIRecorder.Lines.Contains("   交戦を開始せよ "), 60f));
-		FrameLoop.RunSeconds(3f);
-		Assert.Equal(12, mission.CountTarget());
+		Assert.True(RunUntil(() => mission.groupNoraml[3].gameObject.activeSelf, 10f));
+		Assert.True(mission.groupNoraml[1].gameObject.activeSelf && mission.groupNoraml[2].gameObject.activeSelf);
+		Assert.False(mission.groupNoraml[0].gameObject.activeSelf);
+		Assert.Equal(3, mission.CountTarget());
+
+		// With fewer than 10 and 5 targets left, the two call-outs come first.
 		ShootDown(center[0]);
-		Assert.True(RunUntil(() => mission.groupNoraml[0].gameObject.activeSelf, 5f));
-		Assert.Equal(12, mission.CountTarget());
-		Assert.False(mission.groupNoraml[1].gameObject.activeSelf);
+		Assert.True(RunUntil(() => mission.groupNoraml[0].gameObject.activeSelf, 25f));
+		Assert.Equal(3, mission.CountTarget());
 		Assert.False(mission.groupEasy[0].gameObject.activeSelf);
 		Assert.False(mission.groupHard[0].gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void AFreeMissionClearKeepsTheResultForItsDifficultyOnlyAndGoesBackToFreeMission()
+	{
+		Start("FreeMission");
+		// A sortie earlier in the session left the Hangar's state.
+		Common.testMode = false;
+		ScriptFunction.PlayerUnitName = "SAF-22";
+		ScriptFunction.PlayerWeaponName = new[] { "AAM-120", "AAM-9" };
+		TankScript tank = null;
+		System.Action table = FrameLoop.Scenes["AntiGroundScript"];
+		FrameLoop.Scenes["AntiGroundScript"] = () =>
+		{
+			table();
+			GameObject go = new GameObject("Tank");
+			go.transform.parent = Object.FindObjectOfType<AntiGroundScript>().transform;
+			go.transform.position = new Vector3(0, 0, 6000);
+			go.AddComponent<SphereCollider>().radius = 2f;
+			go.AddComponent<Rigidbody>().isKinematic = true;
+			tank = go.AddComponent<TankScript>();
+			tank.targetFlag = true;
+			tank.CarStates = TankScript.CarStatesEnum.STOP;
+		};
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		Assert.Equal("AntiGroundScript", Application.loadedLevelName);
+		Time.captureFramerate = 10;
+
+		Assert.True(RunUntil(() => GUIRecorder.Lines.Contains("  << AWACS >>"), 5f));
+		FrameLoop.RunSeconds(8f);
+		Assert.Equal("AntiGroundScript", Application.loadedLevelName);
+		ShootDown(tank);
+		Assert.True(RunUntil(() => Application.loadedLevelName == "FreeMission", 15f));
+
+		SaveData.Account saved = Saved();
+		Assert.True(saved.clearData[2].clearStatus[3]);
+		Assert.True(saved.clearData[2].score[3] > 20000);
+		Assert.False(saved.clearData[2].clearStatus[2]);
+		Assert.Equal(0, saved.campaignList[0].campaignScore);
+		Assert.Equal(string.Empty, saved.campaignList[0].campaignLastTime);
 	}
 
 	[Fact]

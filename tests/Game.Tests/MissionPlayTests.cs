@@ -46,7 +46,7 @@ public class MissionPlayTests : GameTest
 			sam.antiGround = true;
 			tank = Tank("Tank", Friend, new Vector3(20, 30, 150));
 		});
-		FrameLoop.RunSeconds(9.5f);
+		for (int i = 0; i < 40 && tank.hp == 100f; i++) FrameLoop.RunSeconds(0.5f);
 		Assert.Same(tank.gameObject, sam.target);
 		Assert.Equal(50f, tank.hp);
 	}

@@ -48,6 +48,8 @@ public static class MissionScene
 		GameObject go = Place(name, position, parent);
 		go.AddComponent<SphereCollider>().radius = radius;
 		T unit = go.AddComponent<T>();
+		// A scene's unit with no name of its own holds an empty one (it then takes the object's name).
+		unit.unitName = "";
 		unit.unitTeam = team;
 		return unit;
 	}
@@ -59,6 +61,9 @@ public static class MissionScene
 		// No terrain to stand on in these scenes: the body (Car requires one) is held still.
 		tank.GetComponent<Rigidbody>().isKinematic = true;
 		tank.CarStates = TankScript.CarStatesEnum.STOP;
+		Car car = tank.GetComponent<Car>();
+		car.frontWheels = new WheelCollider[0];
+		car.rearWheels = new WheelCollider[0];
 		return tank;
 	}
 
@@ -80,6 +85,7 @@ public static class MissionScene
 		Barrel barrel = go.AddComponent<Barrel>();
 		FortGunScript gun = go.AddComponent<FortGunScript>();
 		gun.unitTeam = team;
+		gun.option = new FortGunScript.Option();
 		gun.body = Place("Body", position, go.transform);
 		gun.barrel = Place("Barrel", position + Vector3.up, gun.body.transform);
 		GameObject muzzle = Place("Muzzle", position + Vector3.up + Vector3.forward * 2f, gun.barrel.transform);
@@ -94,6 +100,7 @@ public static class MissionScene
 		GameObject missile = Prefab(guidance.Name);
 		missile.AddComponent<SphereCollider>().radius = 0.5f;
 		((MissileObject)missile.AddComponent(guidance)).unitName = guidance.Name;
+		missile.GetComponent<Missile>().option = new Missile.Option();
 		return missile;
 	}
 
@@ -105,6 +112,7 @@ public static class MissionScene
 		Launcher launcher = go.AddComponent<Launcher>();
 		FortSAMScript sam = go.AddComponent<FortSAMScript>();
 		sam.unitTeam = team;
+		sam.option = new FortSAMScript.Option();
 		sam.fcsPower = 10f;
 		sam.body = Place("Body", position, go.transform);
 		sam.barrel = Place("Barrel", position + Vector3.up, sam.body.transform);
