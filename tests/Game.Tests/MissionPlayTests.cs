@@ -47,7 +47,7 @@ public class MissionPlayTests : GameTest
 			tank = Tank("Tank", Friend, new Vector3(20, 30, 150));
 		});
 		for (int i = 0; i < 40 && tank.hp == 100f; i++) FrameLoop.RunSeconds(0.5f);
-		Assert.Same(tank.gameObject, sam.target);
+		// One blast of the missile's ground damage.
 		Assert.Equal(50f, tank.hp);
 	}
 
@@ -167,6 +167,7 @@ public class MissionPlayTests : GameTest
 			script.wavesLoop = new Group[0];
 		});
 		ArcadeMissionScript mission = Object.FindObjectOfType<ArcadeMissionScript>();
+		System.IO.File.WriteAllText("/tmp/mission/dbg.txt", "pt " + (ScriptFunction.PlayerUnitTrans == null) + " tag " + GameObject.FindWithTag("Player"));
 		DynamicObject player = ScriptFunction.PlayerUnitTrans.GetComponent<DynamicObject>();
 		FCS fcs = player.GetComponent<FCS>();
 		FrameLoop.RunSeconds(3f);

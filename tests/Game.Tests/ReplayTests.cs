@@ -170,10 +170,10 @@ public class ReplayTests : GameTest
 		Assert.Equal(0.5f, ScriptFunction.PlayerUnitTrans.GetComponent<AirPlane>().inputPitch);
 	}
 
-	// The replay's own menu rows, without the outlined info text drawn behind them.
 	// The innermost open menu draws last, so its focused row is the last one marked.
 	static string Innermost => GUIRecorder.Lines.Last(l => l.StartsWith("> "));
 
+	// The replay's menu rows (and the explanation line), without the outlined info text drawn behind them.
 	static string[] Menu => GUIRecorder.Lines.Where(l => l.StartsWith("   ") || l.StartsWith("> ")).ToArray();
 
 	[Fact]
