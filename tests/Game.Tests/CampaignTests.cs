@@ -1,10 +1,9 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 // The campaign and free mission menus, and the story missions played in the small scenes they need: the scene table's
-// roots and units (Scenes.Missions.cs) with a few enemy fighters placed as the scene would hold them.
+// roots and units (Scenes.Missions.cs) with the few enemy units each job needs, placed as the scene would hold them.
 public class CampaignTests : GameTest
 {
 	const Common.UnitTeamEnum Enemy = Common.UnitTeamEnum.ENEMY;

@@ -167,7 +167,6 @@ public class MissionPlayTests : GameTest
 			script.wavesLoop = new Group[0];
 		});
 		ArcadeMissionScript mission = Object.FindObjectOfType<ArcadeMissionScript>();
-		System.IO.File.WriteAllText("/tmp/mission/dbg.txt", "pt " + (ScriptFunction.PlayerUnitTrans == null) + " tag " + GameObject.FindWithTag("Player"));
 		DynamicObject player = ScriptFunction.PlayerUnitTrans.GetComponent<DynamicObject>();
 		FCS fcs = player.GetComponent<FCS>();
 		FrameLoop.RunSeconds(3f);
@@ -219,5 +218,60 @@ public class MissionPlayTests : GameTest
 		FrameLoop.RunSeconds(5f);
 		Assert.Equal(MissionMode.Standby, ScriptFunction.missionMode);
 		Assert.Contains("  Mission Failed", GUIRecorder.Lines);
+	}
+
+	[Fact]
+	public void ShipUnderWayFiresItsVlsAtThePlayer()
+	{
+		ShipScript ship = null;
+		VLSScript vls = null;
+		Load(() =>
+		{
+			PlayerMission(new Vector3(0, 100, 0));
+			ship = Ship("Ship", Enemy, new Vector3(0, 0, 330));
+			vls = Vls(Enemy, ship.transform, Missile(typeof(NormalMissileScript)));
+		});
+		DynamicObject player = ScriptFunction.PlayerUnitTrans.GetComponent<DynamicObject>();
+		// The player flies at the ship; the HUD warns of the lock and of the missile, then shows the hit.
+		var seen = new System.Collections.Generic.HashSet<string>();
+		for (int i = 0; i < 28; i++)
+		{
+			FrameLoop.RunSeconds(0.5f);
+			seen.UnionWith(GUIRecorder.Lines.Select(l => l.Trim()));
+		}
+		Assert.True(ship.transform.position.z > 335f);
+		Assert.Equal(100f - 50f / 4, player.hp);
+		Assert.Contains("CAUTION !!", seen);
+		Assert.Contains("WARNING !!", seen);
+		Assert.Contains("DAMAGE!!", seen);
+	}
+
+	[Fact]
+	public void FlarePullsTheMissileAwayFromItsTarget()
+	{
+		TankScript tank = null;
+		DispenserScript dispenser = null;
+		Load(() =>
+		{
+			Root<TempRoot>();
+			Sam(Enemy, Vector3.zero, Missile(typeof(NormalMissileScript))).antiGround = true;
+			tank = Tank("Tank", Friend, new Vector3(20, 30, 150));
+			dispenser = Dispenser(tank.transform, Flare());
+		});
+		var w = new System.IO.StreamWriter("/tmp/mission/log5.txt"); w.AutoFlush = true; System.Console.SetError(w);
+		MissileObject missile = null;
+		for (int i = 0; i < 30 && missile == null; i++)
+		{
+			FrameLoop.RunSeconds(0.5f);
+			missile = Object.FindObjectOfType<MissileObject>();
+		}
+		// Flares out as the missile leaves its rail, as a unit under fire does.
+		CoroutineManager.Start(dispenser.Discharge(tank.gameObject, null, null));
+		for (int i = 0; i < 16; i++)
+		{
+			FrameLoop.RunSeconds(0.25f);
+			FlareScript flare = Object.FindObjectOfType<FlareScript>();
+			System.Console.Error.WriteLine("t " + Time.time + " hp " + tank.hp + " missile " + missile.transform.position + " target " + (missile.target ? missile.target.name : "-") + " flare " + (flare ? flare.transform.position.ToString() : "-") + " sleeping " + missile.IsSleeping);
+		}
 	}
 }

@@ -146,4 +146,57 @@ public static class MissionScene
 		target.targetFlag = true;
 		return target;
 	}
+
+	// A ship: ShipScript with its splash effects, under way at maxSpeed.
+	public static ShipScript Ship(string name, Common.UnitTeamEnum team, Vector3 position)
+	{
+		ShipScript ship = Unit<ShipScript>(name, team, position, 5f);
+		ship.isLargeUnit = true;
+		ship.maxSpeed = 0.02f;
+		ship.sideSplashL = Place("SideSplashL", position, ship.transform).AddComponent<ParticleEmitter>();
+		ship.sideSplashR = Place("SideSplashR", position, ship.transform).AddComponent<ParticleEmitter>();
+		ship.surfaceSplash = Place("SurfaceSplash", position, ship.transform).AddComponent<ParticleSystem>();
+		ship.sinkSplash = Place("SinkSplash", position, ship.transform).AddComponent<ParticleSystem>();
+		return ship;
+	}
+
+	// A VLS: VLSScript with its Launcher, pointing up, on the unit it is mounted on.
+	public static VLSScript Vls(Common.UnitTeamEnum team, Transform mount, GameObject missile)
+	{
+		VLSScript vls = Unit<VLSScript>("VLS", team, mount.position + Vector3.up, 1f, mount);
+		vls.option = new VLSScript.Option();
+		vls.fcsPower = 10f;
+		vls.GetComponent<Launcher>().weapon = missile;
+		vls.GetComponent<Launcher>().launchPos = new[] { Place("LaunchPos", mount.position + Vector3.up * 2f, vls.transform) };
+		vls.GetComponent<Launcher>().launchPos[0].transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
+		return vls;
+	}
+
+	// A flare prefab: FlareScript (it brings its ECMMaker, a decoy, and its FreeFall).
+	public static GameObject Flare()
+	{
+		GameObject flare = Prefab("Flare");
+		flare.AddComponent<SphereCollider>().radius = 0.2f;
+		FlareScript script = flare.AddComponent<FlareScript>();
+		script.unitName = "Flare";
+		flare.GetComponent<FreeFall>().option = new FreeFall.Option();
+		ECMMaker ecm = flare.GetComponent<ECMMaker>();
+		ecm.option = new ECMMaker.Option();
+		ecm.isDecoy = true;
+		ecm.jammingRange = 2000f;
+		return flare;
+	}
+
+	// A flare dispenser mounted on a unit: DispenserScript with its Launcher, throwing flares up and back.
+	public static DispenserScript Dispenser(Transform mount, GameObject flare)
+	{
+		GameObject go = Place("Dispenser", mount.position, mount);
+		go.transform.rotation = Quaternion.Euler(-60f, 180f, 0f);
+		Launcher launcher = go.AddComponent<Launcher>();
+		launcher.weapon = flare;
+		DispenserScript dispenser = go.AddComponent<DispenserScript>();
+		dispenser.unitName = "Dispenser";
+		dispenser.unitTeam = mount.GetComponent<DynamicObject>().unitTeam;
+		return dispenser;
+	}
 }
