@@ -144,18 +144,10 @@ public static partial class Scenes
 			unit.layer = 0;
 		}
 		FighterScript fighter = unit.GetComponent<FighterScript>();
-		// Each pylon carries its first weapon, as a unit placed in a scene has them chosen in the inspector; the AI's
-		// route and option settings, which the player-unit prefab leaves out, are the defaults a scene unit would hold.
+		// Each pylon carries its first weapon, as a unit placed in a scene has them chosen in the inspector.
 		Weapon[] pylons = unit.GetComponent<FCS>().weapon;
 		fighter.selectWeapon = new GameObject[pylons.Length];
 		for (int i = 0; i < pylons.Length; i++) fighter.selectWeapon[i] = pylons[i].weaponData[0].name;
-		if (fighter.settingAI.routeSetting == null) fighter.settingAI.routeSetting = new FighterScript.SettingAI.RouteSetting();
-		if (fighter.settingAI.option == null)
-		{
-			fighter.settingAI.option = new FighterScript.SettingAI.Option();
-			fighter.settingAI.option.attackManeuver = new FighterScript.SettingAI.Option.AttackManeuver();
-			fighter.settingAI.option.defenseManeuver = new FighterScript.SettingAI.Option.DefenseManeuver();
-		}
 		fighter.unitTeam = team;
 		fighter.targetFlag = team == Common.UnitTeamEnum.ENEMY;
 		unit.transform.parent = parent;

@@ -271,7 +271,8 @@ public class MissionPlayTests : GameTest
 		{
 			FrameLoop.RunSeconds(0.25f);
 			FlareScript flare = Object.FindObjectOfType<FlareScript>();
-			System.Console.Error.WriteLine("t " + Time.time + " hp " + tank.hp + " missile " + missile.transform.position + " target " + (missile.target ? missile.target.name : "-") + " flare " + (flare ? flare.transform.position.ToString() : "-") + " sleeping " + missile.IsSleeping);
+			if (flare) System.Console.Error.WriteLine("interval " + typeof(ECMMaker).GetField("jammingIntarval", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(flare.GetComponent<ECMMaker>()) + " enabled " + flare.GetComponent<ECMMaker>().enabled + " active " + flare.gameObject.activeInHierarchy);
+			System.Console.Error.WriteLine("t " + Time.time + " hp " + tank.hp + " missile " + missile.transform.position + " target " + (missile.target ? missile.target.name : "-") + " flare " + (flare ? flare.transform.position.ToString() : "-") + " sleeping " + missile.IsSleeping + " wl " + string.Join(",", Common.objectList.weaponList.Select(x => x ? x.name + ":" + x.unitTeam + ":" + x.guidanceType + ":" + x.isUnLock : "null")) + " ecm " + (flare ? typeof(ECMMaker).GetField("_isActive", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(flare.GetComponent<ECMMaker>()) + " layer " + flare.gameObject.layer + " opt " + flare.GetComponent<ECMMaker>().option.jammingEnemy : ""));
 		}
 	}
 }

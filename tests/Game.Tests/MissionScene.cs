@@ -184,6 +184,7 @@ public static class MissionScene
 		ecm.option = new ECMMaker.Option();
 		ecm.isDecoy = true;
 		ecm.jammingRange = 2000f;
+		ecm.jammingLevel = 10f;
 		return flare;
 	}
 
@@ -194,6 +195,7 @@ public static class MissionScene
 		go.transform.rotation = Quaternion.Euler(-60f, 180f, 0f);
 		Launcher launcher = go.AddComponent<Launcher>();
 		launcher.weapon = flare;
+		launcher.launchPos = new GameObject[0];
 		DispenserScript dispenser = go.AddComponent<DispenserScript>();
 		dispenser.unitName = "Dispenser";
 		dispenser.unitTeam = mount.GetComponent<DynamicObject>().unitTeam;

@@ -105,7 +105,7 @@ namespace UnityEngine
 		static bool IsFramework(Type t) { return t.Namespace != null && t.Namespace.StartsWith("System"); }
 
 		// Fields the game's serialization would keep.
-		static bool IsSerialized(FieldInfo f)
+		internal static bool IsSerialized(FieldInfo f)
 		{
 			if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
 			if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) return false;
