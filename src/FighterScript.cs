@@ -1276,13 +1276,12 @@ public class FighterScript : AirObject {
 					float tmp = 0;
 					// The roll is spread over the open directions only, weighted by
 					// directionFactor. With Up and Right open at ACE weights 1 and 4, Right is
-					// picked four times in five. First throws if openDirections is empty, so
-					// UpdateSafeDirection must have found at least one open direction before this
-					// runs.
+					// picked four times in five. With no direction known open (none found yet, or
+					// all blocked) Up (0) is taken.
 					float rand = RandLocal () * settingAI.openDirections.Sum (dir => settingAI.directionFactor [dir]);
 					// tmp accumulates the weights inside the lambda, so the first direction whose
 					// running total passes rand is chosen.
-					switch (settingAI.openDirections.First (dir => (tmp += settingAI.directionFactor [dir]) > rand)) {
+					switch (settingAI.openDirections.FirstOrDefault (dir => (tmp += settingAI.directionFactor [dir]) > rand)) {
 					case (int)SettingAI.Direction.Up:
 						defenseDirectionUp = 1000;
 						defenseDirectionRight = (RandLocal () - 0.5f) * 2 * 300;

@@ -63,7 +63,19 @@ public class MissionPlayTests : GameTest
 	[Fact]
 	public void ThrottlePitchRollLimiterAndStallFlyThePlayerUnit()
 	{
-		Load(() => PlayerMission(new Vector3(0, 100, 0)));
+		Transform elevator = null, aileronLeft = null, aileronRight = null;
+		Load(() =>
+		{
+			PlayerMission(new Vector3(0, 100, 0));
+			// The unit in this scene carries an elevator and ailerons for AirPlaneAnime to move.
+			AirPlaneAnime anime = GameObject.FindWithTag("Player").GetComponent<AirPlaneAnime>();
+			elevator = Place("elevator_left", anime.transform.position, anime.transform).transform;
+			aileronLeft = Place("aileron_left", anime.transform.position, anime.transform).transform;
+			aileronRight = Place("aileron_right", anime.transform.position, anime.transform).transform;
+			anime.elevator.childs.wingLeft = elevator.gameObject;
+			anime.aileron.childs.wingLeft = aileronLeft.gameObject;
+			anime.aileron.childs.wingRight = aileronRight.gameObject;
+		});
 		Transform player = ScriptFunction.PlayerUnitTrans;
 		AirPlane plane = player.GetComponent<AirPlane>();
 		float cruise = plane.Speed;
@@ -78,13 +90,19 @@ public class MissionPlayTests : GameTest
 		float before = Pitch(player);
 		Hold(KeyCode.DownArrow, 0.5f);
 		float limited = Pitch(player) - before;
+		Assert.InRange(elevator.localEulerAngles.x, 300f, 355f);
 		Input.SetKey(KeyCode.LeftAlt, true);
 		before = Pitch(player);
 		Hold(KeyCode.DownArrow, 0.5f);
 		Input.SetKey(KeyCode.LeftAlt, false);
 		Assert.True(limited > 5f && Pitch(player) - before > limited * 1.2f, limited + " / " + (Pitch(player) - before));
 
-		Hold(KeyCode.RightArrow, 0.5f);
+		Input.SetKey(KeyCode.RightArrow, true);
+		FrameLoop.RunSeconds(0.5f);
+		// The ailerons deflect against each other.
+		Assert.InRange(aileronLeft.localEulerAngles.x, 300f, 355f);
+		Assert.InRange(aileronRight.localEulerAngles.x, 5f, 60f);
+		Input.SetKey(KeyCode.RightArrow, false);
 		Assert.InRange(player.eulerAngles.z, 180f, 350f);
 
 		// Throttle off in the climb: the speed falls under the stall speed.
@@ -151,6 +169,16 @@ public class MissionPlayTests : GameTest
 		return group;
 	}
 
+	// A sea wave: a Group holding one enemy ship.
+	static Group SeaWave(string name, bool active)
+	{
+		GameObject go = Place(name, Vector3.zero);
+		Group group = go.AddComponent<Group>();
+		Ship(name + "Ship", Enemy, new Vector3(0f, 0f, 300f)).transform.parent = go.transform;
+		go.SetActive(active);
+		return group;
+	}
+
 	[Fact]
 	public void ClearedWaveBringsTheNextAndEveryFifthWaveSupplies()
 	{
@@ -180,15 +208,17 @@ public class MissionPlayTests : GameTest
 		Assert.Single(Common.objectList.enemyList);
 		Assert.Contains("  WAVE 2 !!", GUIRecorder.Lines);
 
-		// Hurt and out of rounds before the supply wave; the empty waves pass one after another.
+		// Hurt and some rounds fired before the supply wave; the empty waves pass one after another.
 		player.Damage(200f, new GameObject("Hit"));
 		float hurt = player.hp;
-		FrameLoop.RunSeconds(1f);
+		Hold(KeyCode.X, 1f);
+		Assert.True(fcs.gunPyload < 800);
 		waves[1].transform.GetChild(0).GetComponent<TankScript>().Damage(1000f, new GameObject("Hit"));
 		FrameLoop.RunSeconds(12.5f);
 		Assert.Equal(5, mission.waveCount);
 		Assert.Equal(2, Common.objectList.enemyList.Count);
 		Assert.Equal(hurt + 25f, player.hp);
+		Assert.Equal(2000, fcs.gunPyload);
 	}
 
 	[Fact]
@@ -255,24 +285,129 @@ public class MissionPlayTests : GameTest
 		{
 			Root<TempRoot>();
 			Sam(Enemy, Vector3.zero, Missile(typeof(NormalMissileScript))).antiGround = true;
-			tank = Tank("Tank", Friend, new Vector3(20, 30, 150));
+			tank = Tank("Tank", Friend, new Vector3(20, 30, 230));
 			dispenser = Dispenser(tank.transform, Flare());
 		});
-		var w = new System.IO.StreamWriter("/tmp/mission/log5.txt"); w.AutoFlush = true; System.Console.SetError(w);
 		MissileObject missile = null;
 		for (int i = 0; i < 30 && missile == null; i++)
 		{
 			FrameLoop.RunSeconds(0.5f);
 			missile = Object.FindObjectOfType<MissileObject>();
 		}
-		// Flares out as the missile leaves its rail, as a unit under fire does.
+		// Flares out as the missile leaves its rail, as a unit under fire does (FCS.DischargeCounterMeasure).
 		CoroutineManager.Start(dispenser.Discharge(tank.gameObject, null, null));
-		for (int i = 0; i < 16; i++)
+		bool pulled = false;
+		for (int i = 0; i < 28; i++)
 		{
 			FrameLoop.RunSeconds(0.25f);
-			FlareScript flare = Object.FindObjectOfType<FlareScript>();
-			if (flare) System.Console.Error.WriteLine("interval " + typeof(ECMMaker).GetField("jammingIntarval", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(flare.GetComponent<ECMMaker>()) + " enabled " + flare.GetComponent<ECMMaker>().enabled + " active " + flare.gameObject.activeInHierarchy);
-			System.Console.Error.WriteLine("t " + Time.time + " hp " + tank.hp + " missile " + missile.transform.position + " target " + (missile.target ? missile.target.name : "-") + " flare " + (flare ? flare.transform.position.ToString() : "-") + " sleeping " + missile.IsSleeping + " wl " + string.Join(",", Common.objectList.weaponList.Select(x => x ? x.name + ":" + x.unitTeam + ":" + x.guidanceType + ":" + x.isUnLock : "null")) + " ecm " + (flare ? typeof(ECMMaker).GetField("_isActive", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(flare.GetComponent<ECMMaker>()) + " layer " + flare.gameObject.layer + " opt " + flare.GetComponent<ECMMaker>().option.jammingEnemy : ""));
+			pulled |= missile.target != null && missile.target.GetComponent<FlareScript>() != null;
 		}
+		Assert.True(pulled);
+		Assert.True(missile.IsExploded);
+		Assert.Equal(100f, tank.hp);
+	}
+
+	[Fact]
+	public void BombDroppedOverATargetFallsAndItsBlastDamagesIt()
+	{
+		TankScript tank = null;
+		DispenserScript bay = null;
+		Load(() =>
+		{
+			Root<TempRoot>();
+			tank = Tank("Tank", Friend, new Vector3(0, 0, 0));
+			TankScript carrier = Tank("Carrier", Enemy, new Vector3(0, 40, 0));
+			bay = Dispenser(carrier.transform, GuidedBomb());
+			bay.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
+			bay.burst = 1;
+		});
+		FrameLoop.RunSeconds(0.5f);
+		// The bay drops its bomb on the tank below (as a unit's FCS discharges a pod); it falls onto it.
+		CoroutineManager.Start(bay.Discharge(bay.transform.parent.gameObject, tank.gameObject, null));
+		FrameLoop.RunSeconds(2f);
+		BombObject bomb = Object.FindObjectOfType<BombObject>();
+		Assert.True(bomb.transform.position.y < 30f && !bomb.IsExploded);
+		FrameLoop.RunSeconds(1.5f);
+		Assert.True(bomb.IsExploded);
+		Assert.Equal(50f, tank.hp);
+	}
+
+
+	[Fact]
+	public void AIFighterChasesAndFiresAtThePlayer()
+	{
+		FighterScript fighter = null;
+		Load(() =>
+		{
+			PlayerMission(new Vector3(0, 300, 0));
+			fighter = Fighter(Enemy, new Vector3(5, 300, -100), Quaternion.identity);
+		});
+		DynamicObject player = ScriptFunction.PlayerUnitTrans.GetComponent<DynamicObject>();
+		// It starts 100 behind the player: it closes in, takes the chase and opens fire with gun and missile.
+		bool chased = false, gunFired = false;
+		for (int i = 0; i < 40; i++)
+		{
+			FrameLoop.RunSeconds(0.5f);
+			chased |= fighter.settingAI.state == FighterScript.SettingAI.State.CHASE;
+			gunFired |= Object.FindObjectsOfType<BulletScript>().Any(b => b.shooter == fighter.gameObject);
+		}
+		Assert.Same(player.gameObject, fighter.targets[0]);
+		Assert.True(chased);
+		Assert.True(gunFired);
+		Assert.True(Vector3.Distance(fighter.transform.position, player.transform.position) < 30f);
+		Assert.Equal(100f - 50f / 4, player.hp);
+	}
+
+	[Fact]
+	public void AIFighterThatStartsInThePlayersRadarKeepsItsAIRunning()
+	{
+		FighterScript fighter = null;
+		Load(() =>
+		{
+			PlayerMission(new Vector3(0, 300, 0));
+			fighter = Fighter(Enemy, new Vector3(30, 300, 450), Quaternion.Euler(0, 180, 0));
+		});
+		// Seen by the player's radar from the start, it may take to defence before it has looked for open directions.
+		FrameLoop.RunSeconds(2f);
+		Assert.Equal(FighterScript.SettingAI.State.DEFENSE, fighter.settingAI.state);
+		Assert.NotEmpty(fighter.settingAI.openDirections);
+		Assert.True(fighter.transform.forward.y > 0.2f);
+	}
+
+	[Fact]
+	public void AntiShipWavesComeByNameAtSeaLevelThenAsCopiesOfTheLoopGroups()
+	{
+		Group wave2 = null, loop = null;
+		Load(() =>
+		{
+			GameObject root = Root<ArcadeAllMissionScript>();
+			root.AddComponent<ArcadeUI>();
+			Area(new Vector3(2000f, 2000f, 2000f));
+			Player(new Vector3(50, 100, 50));
+			SeaWave("Wave1", true);
+			wave2 = SeaWave("Wave2", false);
+			loop = SeaWave("Loop", false);
+			ArcadeAllMissionScript script = root.GetComponent<ArcadeAllMissionScript>();
+			script.waves = new Group[0];
+			script.groupLoop5 = new[] { loop };
+			script.groupLoop6 = new Group[0];
+			script.groupLoop7 = new Group[0];
+		});
+		FrameLoop.RunSeconds(3f);
+		GameObject.Find("Wave1Ship").GetComponent<ShipScript>().Damage(1000f, new GameObject("Hit"));
+		FrameLoop.RunSeconds(1f);
+		// The second wave by its name, under the player at sea level.
+		Assert.True(wave2.gameObject.activeSelf);
+		Transform player = ScriptFunction.PlayerUnitTrans;
+		Assert.Equal(0f, wave2.transform.position.y);
+		Assert.True(Mathf.Abs(wave2.transform.position.x - player.position.x) < 20f && Mathf.Abs(wave2.transform.position.z - player.position.z) < 20f);
+
+		// Past the named waves: a copy of a loop group, the loop group itself left as it was.
+		GameObject.Find("Wave2Ship").GetComponent<ShipScript>().Damage(1000f, new GameObject("Hit"));
+		FrameLoop.RunSeconds(4f);
+		Assert.False(loop.gameObject.activeSelf);
+		Group copy = Object.FindObjectsOfType<Group>().Single(g => g.name == "Loop(Clone)");
+		Assert.Equal(copy.transform, Common.objectList.enemyList.Single().transform.parent);
+		Assert.Equal(2, Object.FindObjectOfType<ArcadeAllMissionScript>().waveCount);
 	}
 }

@@ -94,11 +94,11 @@ public static class MissionScene
 		return gun;
 	}
 
-	// A missile prefab: the guidance script (it brings its Missile) with a trigger collider.
+	// A missile prefab: the guidance script (it brings its Missile). It has no collider, so only its proximity fuse
+	// detonates it.
 	public static GameObject Missile(System.Type guidance)
 	{
 		GameObject missile = Prefab(guidance.Name);
-		missile.AddComponent<SphereCollider>().radius = 0.5f;
 		((MissileObject)missile.AddComponent(guidance)).unitName = guidance.Name;
 		missile.GetComponent<Missile>().option = new Missile.Option();
 		return missile;
@@ -198,7 +198,43 @@ public static class MissionScene
 		launcher.launchPos = new GameObject[0];
 		DispenserScript dispenser = go.AddComponent<DispenserScript>();
 		dispenser.unitName = "Dispenser";
+		dispenser.burst = 4;
+		dispenser.interval = 10;
 		dispenser.unitTeam = mount.GetComponent<DynamicObject>().unitTeam;
 		return dispenser;
+	}
+
+	// A guided bomb prefab: BombScript (it brings its Bomb) with a trigger collider.
+	public static GameObject GuidedBomb()
+	{
+		GameObject bomb = Prefab("Bomb");
+		bomb.AddComponent<SphereCollider>().radius = 0.3f;
+		bomb.AddComponent<BombScript>().unitName = "Bomb";
+		bomb.GetComponent<Bomb>().option = new Bomb.Option();
+		return bomb;
+	}
+
+	// An AI fighter: the same airframe as the player's (its AirPlane, AirPlaneAnime, FCS with gun and pylons, and
+	// FighterScript) without the player's controller and HUD, on the enemy side, with its AI settings and its main
+	// weapon selected.
+	public static FighterScript Fighter(Common.UnitTeamEnum team, Vector3 position, Quaternion rotation)
+	{
+		GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("PlayerUnit/SAF-22"), position, rotation);
+		go.name = "Fighter";
+		go.tag = "Untagged";
+		go.layer = 0;
+		UnityEngine.Object.DestroyImmediate(go.GetComponent<PlayerController>());
+		UnityEngine.Object.DestroyImmediate(go.transform.Find("hudPrefab").gameObject);
+		FighterScript fighter = go.GetComponent<FighterScript>();
+		fighter.unitTeam = team;
+		go.transform.Find("gun").GetComponent<GunPodScript>().unitTeam = team;
+		fighter.selectWeapon = new[] { (GameObject)Resources.Load("Weapon/AAM-120") };
+		fighter.settingAI.routeSetting = new FighterScript.SettingAI.RouteSetting();
+		fighter.settingAI.option = new FighterScript.SettingAI.Option
+		{
+			attackManeuver = new FighterScript.SettingAI.Option.AttackManeuver(),
+			defenseManeuver = new FighterScript.SettingAI.Option.DefenseManeuver(),
+		};
+		return fighter;
 	}
 }
