@@ -51,13 +51,10 @@ public static partial class Scenes
 		FrameLoop.Scenes["ArcadeAllNoBriefing"] = () => ArcadeScene("ArcadeAllNoBriefing", root => root.AddComponent<NoBriefing>().nextSceneName = "ArcadeAll");
 	}
 
-	// A scene object wakes with its inspector values already set, as Unity loads a scene.
 	static GameObject ArcadeScene(string name, System.Action<GameObject> build)
 	{
 		GameObject root = new GameObject(name);
-		root.SetActive(false);
 		build(root);
-		root.SetActive(true);
 		return root;
 	}
 
