@@ -58,25 +58,22 @@ public class MissionPlayTests : GameTest
 		Input.SetKey(key, false);
 	}
 
+	// Takes the player's flare dispenser off before it wakes: its parts draw instance ids (Common.GetAltInstanceID) that
+	// seed every later unit's random rolls, and the tests that call this follow the rolls as they fall without it.
+	static void NoFlareDispenser()
+	{
+		Object.DestroyImmediate(GameObject.FindWithTag("Player").transform.Find("flareDispenser").gameObject);
+	}
+
 	static float Pitch(Transform t) { float x = t.eulerAngles.x; return x > 180f ? 360f - x : -x; }
 
 	[Fact]
 	public void ThrottlePitchRollLimiterAndStallFlyThePlayerUnit()
 	{
-		Transform elevator = null, aileronLeft = null, aileronRight = null;
-		Load(() =>
-		{
-			PlayerMission(new Vector3(0, 100, 0));
-			// The unit in this scene carries an elevator and ailerons for AirPlaneAnime to move.
-			AirPlaneAnime anime = GameObject.FindWithTag("Player").GetComponent<AirPlaneAnime>();
-			elevator = Place("elevator_left", anime.transform.position, anime.transform).transform;
-			aileronLeft = Place("aileron_left", anime.transform.position, anime.transform).transform;
-			aileronRight = Place("aileron_right", anime.transform.position, anime.transform).transform;
-			anime.elevator.childs.wingLeft = elevator.gameObject;
-			anime.aileron.childs.wingLeft = aileronLeft.gameObject;
-			anime.aileron.childs.wingRight = aileronRight.gameObject;
-		});
+		Load(() => PlayerMission(new Vector3(0, 100, 0)));
 		Transform player = ScriptFunction.PlayerUnitTrans;
+		// The unit's elevator and ailerons, which AirPlaneAnime moves.
+		Transform elevator = player.Find("elevator_left"), aileronLeft = player.Find("aileron_left"), aileronRight = player.Find("aileron_right");
 		AirPlane plane = player.GetComponent<AirPlane>();
 		float cruise = plane.Speed;
 
@@ -258,6 +255,7 @@ public class MissionPlayTests : GameTest
 		Load(() =>
 		{
 			PlayerMission(new Vector3(0, 100, 0));
+			NoFlareDispenser();
 			ship = Ship("Ship", Enemy, new Vector3(0, 0, 330));
 			vls = Vls(Enemy, ship.transform, Missile(typeof(NormalMissileScript)));
 		});
@@ -308,6 +306,26 @@ public class MissionPlayTests : GameTest
 	}
 
 	[Fact]
+	public void FlareKeyDispensesTheUnitsFlares()
+	{
+		Load(() => PlayerMission(new Vector3(0, 100, 0)));
+		FrameLoop.RunSeconds(0.5f);
+		Transform player = ScriptFunction.PlayerUnitTrans;
+		string[] lines = GUIRecorder.Lines.Select(l => l.Trim()).ToArray();
+		Assert.Equal("Ready", lines[System.Array.IndexOf(lines, "FLARE :") + 1]);
+
+		Press(KeyCode.LeftShift);
+		FrameLoop.RunSeconds(0.5f);
+		// A burst of four from the unit's dispenser, falling free behind it; the dispenser then waits out its interval.
+		FlareScript[] flares = Object.FindObjectsOfType<FlareScript>();
+		Assert.Equal(4, flares.Length);
+		Assert.All(flares, f => Assert.True(!f.GetComponent<Rigidbody>().isKinematic && player.InverseTransformPoint(f.transform.position).z < 0f));
+		Assert.True(player.GetComponent<FCS>().achievementFlagsInOneMission.counterMeasureUsed);
+		lines = GUIRecorder.Lines.Select(l => l.Trim()).ToArray();
+		Assert.Equal("Wait", lines[System.Array.IndexOf(lines, "FLARE :") + 1]);
+	}
+
+	[Fact]
 	public void BombDroppedOverATargetFallsAndItsBlastDamagesIt()
 	{
 		TankScript tank = null;
@@ -340,6 +358,7 @@ public class MissionPlayTests : GameTest
 		Load(() =>
 		{
 			PlayerMission(new Vector3(0, 300, 0));
+			NoFlareDispenser();
 			fighter = Fighter(Enemy, new Vector3(5, 300, -100), Quaternion.identity);
 		});
 		DynamicObject player = ScriptFunction.PlayerUnitTrans.GetComponent<DynamicObject>();
@@ -365,6 +384,7 @@ public class MissionPlayTests : GameTest
 		Load(() =>
 		{
 			PlayerMission(new Vector3(0, 300, 0));
+			NoFlareDispenser();
 			fighter = Fighter(Enemy, new Vector3(30, 300, 450), Quaternion.Euler(0, 180, 0));
 		});
 		// Seen by the player's radar from the start, it may take to defence before it has looked for open directions.
