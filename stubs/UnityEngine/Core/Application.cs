@@ -47,7 +47,6 @@ namespace UnityEngine
 		public static bool fullScreen
 		{
 			get { return s_FullScreen; }
-			set { s_FullScreen = value; }
 		}
 
 		public static Resolution[] resolutions
@@ -73,11 +72,6 @@ namespace UnityEngine
 			s_Width = width;
 			s_Height = height;
 			s_FullScreen = fullscreen;
-		}
-
-		public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate)
-		{
-			SetResolution(width, height, fullscreen);
 		}
 
 		internal static void Reset() { SetResolution(1920, 1080, false); }

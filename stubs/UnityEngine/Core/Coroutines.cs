@@ -66,11 +66,6 @@ namespace UnityEngine
 				if (!c.m_Dead && c.m_Host == (object)host && c.m_Routine == routine) c.m_Dead = true;
 		}
 
-		internal static void Stop(MonoBehaviour host, Coroutine routine)
-		{
-			if (routine != null && routine.m_Host == (object)host) routine.m_Dead = true;
-		}
-
 		internal static void StopHost(Component host)
 		{
 			foreach (Coroutine c in s_All)

@@ -1,5 +1,4 @@
 // Stand-in for Unity's Transform (tree, local/world pose, Euler angles, directions), written from the scripts' calls.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,7 +9,7 @@ namespace UnityEngine
 		Self = 1
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform m_Parent;
 		internal readonly List<Transform> m_Children = new List<Transform>();
@@ -101,16 +100,6 @@ namespace UnityEngine
 			if (was != now) Engine.ActiveChanged(go, now);
 		}
 
-		public Transform root
-		{
-			get
-			{
-				Transform t = this;
-				while (t.m_Parent != null) t = t.m_Parent;
-				return t;
-			}
-		}
-
 		public int childCount { get { return m_Children.Count; } }
 
 		public Transform GetChild(int index) { return m_Children[index]; }
@@ -131,8 +120,6 @@ namespace UnityEngine
 		}
 
 		public Transform FindChild(string name) { return Find(name); }
-
-		public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
 
 		// ---- maths ----
 
@@ -172,8 +159,6 @@ namespace UnityEngine
 			if (relativeTo == Space.Self) position = position + TransformDirection(translation);
 			else position = position + translation;
 		}
-
-		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 
 		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 

@@ -8,13 +8,10 @@ namespace UnityEngine
 	{
 		public WWW(string url)
 		{
-			this.url = url;
 			error = "WWW is not available: " + url;
 		}
 
-		public string url { get; private set; }
 		public string error { get; private set; }
-		public bool isDone { get { return true; } }
 		public AssetBundle assetBundle { get { return null; } }
 		public Texture2D texture { get { return null; } }
 

@@ -3,11 +3,8 @@ namespace UnityEngine
 {
 public sealed class GUILayoutOption
 {
-	internal readonly float width;
-
-	internal GUILayoutOption(float width)
+	internal GUILayoutOption()
 	{
-		this.width = width;
 	}
 }
 
@@ -15,7 +12,7 @@ public static class GUILayout
 {
 	public static GUILayoutOption Width(float width)
 	{
-		return new GUILayoutOption(width);
+		return new GUILayoutOption();
 	}
 
 	public static void BeginHorizontal(params GUILayoutOption[] options)

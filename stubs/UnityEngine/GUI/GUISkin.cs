@@ -1,15 +1,14 @@
-// Stand-in for the engine's GUISkin, written from the scripts' calls: a set of mutable styles (a skin asset may be loaded as JSON).
+// Stand-in for the engine's GUISkin, written from the scripts' calls: a set of mutable styles.
 namespace UnityEngine
 {
 public class GUISkin : ScriptableObject
 {
-	public GUIStyle box { get; set; } = new GUIStyle();
-	public GUIStyle label { get; set; } = new GUIStyle();
-	public GUIStyle textField { get; set; } = new GUIStyle();
-	public GUIStyle button { get; set; } = new GUIStyle();
-	public GUIStyle horizontalSlider { get; set; } = new GUIStyle();
-	public GUIStyle horizontalSliderThumb { get; set; } = new GUIStyle();
-	public GUIStyle verticalScrollbar { get; set; } = new GUIStyle();
-	public GUIStyle verticalScrollbarThumb { get; set; } = new GUIStyle();
+	public GUIStyle box { get; } = new GUIStyle();
+	public GUIStyle label { get; } = new GUIStyle();
+	public GUIStyle button { get; } = new GUIStyle();
+	public GUIStyle horizontalSlider { get; } = new GUIStyle();
+	public GUIStyle horizontalSliderThumb { get; } = new GUIStyle();
+	public GUIStyle verticalScrollbar { get; } = new GUIStyle();
+	public GUIStyle verticalScrollbarThumb { get; } = new GUIStyle();
 }
 }

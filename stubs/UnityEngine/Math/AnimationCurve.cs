@@ -13,13 +13,6 @@ namespace UnityEngine
 			m_Keys = keys == null ? new Keyframe[0] : (Keyframe[])keys.Clone();
 		}
 
-		// A copy, as the engine gives; assign the array back to change the curve.
-		public Keyframe[] keys
-		{
-			get { return (Keyframe[])m_Keys.Clone(); }
-			set { m_Keys = value == null ? new Keyframe[0] : (Keyframe[])value.Clone(); }
-		}
-
 		public float Evaluate(float time)
 		{
 			Keyframe[] k = m_Keys;

@@ -69,13 +69,6 @@ namespace UnityEngine
 			return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(half));
 		}
 
-		// Degrees in [0, 180] between two rotations.
-		public static float Angle(Quaternion a, Quaternion b)
-		{
-			float d = Math.Min(Math.Abs(Dot(a, b)), 1f);
-			return d > 0.999999f ? 0f : (float)(Math.Acos(d) * 2.0 * (180.0 / Math.PI));
-		}
-
 		// The rotation made of a turn of z degrees about z, then x about x, then y about y (world axes).
 		public static Quaternion Euler(float x, float y, float z)
 		{
@@ -122,7 +115,6 @@ namespace UnityEngine
 				double r = 180.0 / Math.PI;
 				return new Vector3(Wrap360(ex * r), Wrap360(ey * r), Wrap360(ez * r));
 			}
-			set { this = Euler(value); }
 		}
 
 		static float Wrap360(double a)
@@ -144,8 +136,6 @@ namespace UnityEngine
 			Vector3 u = Vector3.Cross(f, r);
 			return FromAxes(r, u, f);
 		}
-
-		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
 
 		// The rotation whose matrix has the columns r, u, f.
 		static Quaternion FromAxes(Vector3 r, Vector3 u, Vector3 f)

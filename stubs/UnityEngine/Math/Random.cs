@@ -40,8 +40,5 @@ namespace UnityEngine
 			if (min < max) return min + (int)(Next() % (uint)(max - min));
 			return min - (int)(Next() % (uint)(min - max));
 		}
-
-		// A float in [min, max], both ends included.
-		public static float Range(float min, float max) { return min + (max - min) * value; }
 	}
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-	public enum PhysicMaterialCombine { Average, Minimum, Multiply, Maximum }
+	public enum PhysicMaterialCombine { Average, Minimum }
 
 	public class PhysicMaterial : Object
 	{

@@ -59,7 +59,6 @@ namespace UnityEngine
 				RaycastHit hit = new RaycastHit();
 				hit.m_Collider = c.Key;
 				hit.m_Distance = (float)distance;
-				hit.m_Normal = normal.ToVector3();
 				hit.m_Point = startOverlap ? Vector3.zero : point.ToVector3();
 				result.Add(hit);
 			}
@@ -84,13 +83,12 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		internal Collider m_Collider;
-		internal Vector3 m_Point, m_Normal;
+		internal Vector3 m_Point;
 		internal float m_Distance;
 
 		public Collider collider { get { return m_Collider; } }
 		public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
 		public Vector3 point { get { return m_Point; } }
-		public Vector3 normal { get { return m_Normal; } }
 		public float distance { get { return m_Distance; } }
 	}
 
@@ -113,13 +111,6 @@ namespace UnityEngine
 			names[13] = "Event";
 		}
 
-		int m_Mask;
-
-		public int value { get { return m_Mask; } set { m_Mask = value; } }
-
-		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
-		public static implicit operator LayerMask(int intVal) { LayerMask mask = new LayerMask(); mask.m_Mask = intVal; return mask; }
-
 		public static int NameToLayer(string layerName)
 		{
 			for (int i = 0; i < names.Length; i++)
@@ -127,11 +118,6 @@ namespace UnityEngine
 				if (names[i] != null && names[i] == layerName) return i;
 			}
 			return -1;
-		}
-
-		public static string LayerToName(int layer)
-		{
-			return layer >= 0 && layer < names.Length && names[layer] != null ? names[layer] : "";
 		}
 
 		public static int GetMask(params string[] layerNames)
@@ -148,17 +134,16 @@ namespace UnityEngine
 
 	public struct ContactPoint
 	{
-		public Vector3 normal { get; internal set; }
+		public Vector3 normal { get; }
 	}
 
 	// Only declared by the scripts' collision handlers: nothing here makes contacts.
 	public class Collision
 	{
-		public Collider collider { get; internal set; }
-		public Vector3 relativeVelocity { get; internal set; }
-		public ContactPoint[] contacts { get; internal set; } = new ContactPoint[0];
+		public Collider collider { get; }
+		public Vector3 relativeVelocity { get; }
+		public ContactPoint[] contacts { get; } = new ContactPoint[0];
 
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
 	}
 }

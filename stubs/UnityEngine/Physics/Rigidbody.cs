@@ -50,8 +50,6 @@ namespace UnityEngine
 			set { if (!_isKinematic) { _angularVelocity = value; _sleeping = false; } }
 		}
 
-		internal bool sleeping { get { return _sleeping; } }
-
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
 			_sleeping = false;

@@ -23,7 +23,7 @@ namespace UnityEngine
 		}
 
 		// The camera that is rendering now; nothing renders here, so it stays null.
-		public static Camera current { get; internal set; }
+		public static Camera current { get; }
 
 		// The camera's area on the screen in pixels.
 		Rect PixelRect

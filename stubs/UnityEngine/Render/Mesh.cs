@@ -111,7 +111,6 @@ namespace UnityEngine
 				}
 				return sharedMesh;
 			}
-			set { sharedMesh = value; }
 		}
 	}
 }

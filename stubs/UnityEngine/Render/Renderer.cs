@@ -8,16 +8,9 @@ namespace UnityEngine
 		[SerializeField]
 		Material[] m_Materials = new Material[0];
 
-		public Material sharedMaterial
-		{
-			get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
-			set { sharedMaterials = new Material[] { value }; }
-		}
-
 		public Material[] sharedMaterials
 		{
 			get { return (Material[])m_Materials.Clone(); }
-			set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); }
 		}
 
 		// This renderer's own copy of its first material, made on first use and named "<name> (Instance)".
@@ -31,7 +24,6 @@ namespace UnityEngine
 				MakeOwnCopy(0);
 				return m_Materials[0];
 			}
-			set { sharedMaterial = value; }
 		}
 
 		// This renderer's own copies of all its materials.
@@ -43,7 +35,6 @@ namespace UnityEngine
 					MakeOwnCopy(i);
 				return (Material[])m_Materials.Clone();
 			}
-			set { sharedMaterials = value; }
 		}
 
 		void MakeOwnCopy(int index)
