@@ -21,6 +21,8 @@ public static partial class Scenes
 			camera.transform.parent = cameraParent.transform;
 			Root("Hanger", typeof(HangerScript));
 		};
+		// The loop groups are empty and inactive: the random picks take wavesLoop[0..4], the ace waves wavesLoop[5];
+		// the anti-ship run draws four different groups a cycle from groupLoop5/6/7.
 		FrameLoop.Scenes["Arcade"] = () =>
 		{
 			ArcadeMissionArea();
@@ -28,7 +30,7 @@ public static partial class Scenes
 			{
 				ArcadeMissionScript script = root.AddComponent<ArcadeMissionScript>();
 				script.waves = new Group[0];
-				script.wavesLoop = new Group[0];
+				script.wavesLoop = Groups(root.transform, "Loop", 6);
 				root.AddComponent<ArcadeUI>();
 			});
 		};
@@ -39,9 +41,13 @@ public static partial class Scenes
 			{
 				ArcadeAllMissionScript script = root.AddComponent<ArcadeAllMissionScript>();
 				script.waves = new Group[0];
-				script.groupLoop5 = new Group[0];
-				script.groupLoop6 = new Group[0];
-				script.groupLoop7 = new Group[0];
+				script.groupLoop5 = Groups(root.transform, "Loop5", 4);
+				script.groupLoop6 = Groups(root.transform, "Loop6", 4);
+				script.groupLoop7 = Groups(root.transform, "Loop7", 4);
+				script.groupLoopAir = Groups(root.transform, "LoopAir", 1)[0];
+				script.groupLoopShipL = Groups(root.transform, "LoopShipL", 1)[0];
+				script.groupLoopShipS = Groups(root.transform, "LoopShipS", 1)[0];
+				script.groupFriendAdd = Groups(root.transform, "FriendAdd", 1)[0];
 				root.AddComponent<ArcadeUI>();
 			});
 		};
@@ -68,9 +74,14 @@ public static partial class Scenes
 		});
 	}
 
-	// The arcade area: a box of 200 km by 20 km by 200 km (field scale 0.1) around the start.
+	// The arcade area: a box of 200 km by 200 km (field scale 0.1) from the sea up to 9.5 km, around the player's
+	// placeholder at 9 km, which the spawned unit takes the place of (as in the mission scenes). The SAF-22 cannot
+	// stay above its 10 km ceiling (AirPlane.limitAltitude), so the top lies under it, where a climb can leave the area.
 	static void ArcadeMissionArea()
 	{
-		new GameObject("MissionArea").transform.localScale = new Vector3(20000f, 2000f, 20000f);
+		GameObject area = new GameObject("MissionArea");
+		area.transform.position = new Vector3(0f, 475f, 0f);
+		area.transform.localScale = new Vector3(20000f, 950f, 20000f);
+		Unit("Player", null, new Vector3(0, 900, 0), Common.UnitTeamEnum.FRIEND, true);
 	}
 }

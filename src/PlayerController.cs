@@ -610,7 +610,8 @@ public class PlayerController:Common
 		}
 
 		//Controller Inputs
-		if (replayManager.IsPlaying && !EventSceneMode) {
+		// A scene's test unit neither records nor reads the log, so playback keeps the recorded step order.
+		if (replayManager.IsPlaying && !EventSceneMode && !testPlayerUnit) {
 			FixedUpdateInputFromLog ();
 		} else {
 			FixedUpdateInputSemiRealtime ();

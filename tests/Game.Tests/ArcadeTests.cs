@@ -132,8 +132,9 @@ public class ArcadeTests : GameTest
 		FrameLoop.RunSeconds(3f);
 		unit.GetComponent<DynamicObject>().Damage(1000f, new GameObject("Hit"));
 		float endTime = ScriptFunction.clearTime;
-		FrameLoop.RunSeconds(2.5f);
+		FrameLoop.Step();
 		Assert.Contains("  Finish !!", GUIRecorder.Lines);
+		FrameLoop.RunSeconds(2.5f);
 		Assert.NotNull(Object.FindObjectOfType<ArcadeResultScript>());
 		FrameLoop.RunSeconds(5f);
 
