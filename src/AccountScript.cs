@@ -194,6 +194,9 @@ public class AccountScript : Common
 				// selection.
 				focusIndex=-1;
 			}
+			else{
+				tempInputOK=false;
+			}
 		}
 		// The mode is matched against the row names built in Start, including the leading space,
 		// so the two must stay identical.
