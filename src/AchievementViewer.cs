@@ -46,6 +46,7 @@ public class AchievementViewer : MenuButtonListWithScrollScript
 		achivementManager = AchievementManager.Instance;
 		if( achivementManager == null) {
 			Debug.LogError("achivementManager is null!");
+			return;
 		}
 		achievementManager.UpdateAchievementsFromSteamServer();
 
