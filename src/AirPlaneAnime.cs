@@ -105,8 +105,8 @@ public class AirPlaneAnime : Common
             for (int i = 0; i < engineLeft.data.Length; i++)
             {
                 // Engine sounds exist only for the player's plane or in event scenes. Later code
-                // that touches turbineSEMaker or burnerSEMaker on the Parking branch assumes they
-                // were created.
+                // that touches turbineSEMaker or burnerSEMaker on the Parking branch does so only
+                // if they were created.
                 if (GetComponent<PlayerController>() ||  EventSceneMode)
                 {
                     // Left-engine sounds are attached to the burner and given maxDistance 0. Right
@@ -1141,8 +1141,8 @@ public class AirPlaneAnime : Common
                     // When parked, flames are hidden and sound muted at once, with no fade.
                     engineLeft.data[i].childs.burner.transform.localScale = Vector3.zero;
                     engineLeft.data[i].childs.burnerInner.transform.localScale = Vector3.zero;
-                    engineLeft.data[i].turbineSEMaker.GetComponent<AudioSource>().volume = 0;
-                    engineLeft.data[i].burnerSEMaker.GetComponent<AudioSource>().volume = 0;
+                    if (engineLeft.data[i].turbineSEMaker != null) engineLeft.data[i].turbineSEMaker.GetComponent<AudioSource>().volume = 0;
+                    if (engineLeft.data[i].burnerSEMaker != null) engineLeft.data[i].burnerSEMaker.GetComponent<AudioSource>().volume = 0;
                 }
 
                 // A limitNozzleScale of 0 or less turns off nozzle reshaping for that engine
@@ -1257,8 +1257,8 @@ public class AirPlaneAnime : Common
                 {
                     engineRight.data[i].childs.burner.transform.localScale = Vector3.zero;
                     engineRight.data[i].childs.burnerInner.transform.localScale = Vector3.zero;
-                    engineRight.data[i].turbineSEMaker.GetComponent<AudioSource>().volume = 0;
-                    engineRight.data[i].burnerSEMaker.GetComponent<AudioSource>().volume = 0;
+                    if (engineRight.data[i].turbineSEMaker != null) engineRight.data[i].turbineSEMaker.GetComponent<AudioSource>().volume = 0;
+                    if (engineRight.data[i].burnerSEMaker != null) engineRight.data[i].burnerSEMaker.GetComponent<AudioSource>().volume = 0;
                 }
 
                 if (engineRight.data[i].childs.nozzle != null && engineRight.limitNozzleScale > 0)
@@ -1365,8 +1365,8 @@ public class AirPlaneAnime : Common
                 {
                     engineCenter.data[i].childs.burner.transform.localScale = Vector3.zero;
                     engineCenter.data[i].childs.burnerInner.transform.localScale = Vector3.zero;
-                    engineCenter.data[i].turbineSEMaker.GetComponent<AudioSource>().volume = 0;
-                    engineCenter.data[i].burnerSEMaker.GetComponent<AudioSource>().volume = 0;
+                    if (engineCenter.data[i].turbineSEMaker != null) engineCenter.data[i].turbineSEMaker.GetComponent<AudioSource>().volume = 0;
+                    if (engineCenter.data[i].burnerSEMaker != null) engineCenter.data[i].burnerSEMaker.GetComponent<AudioSource>().volume = 0;
                 }
 
                 if (engineCenter.data[i].childs.nozzle != null && engineCenter.limitNozzleScale > 0)
