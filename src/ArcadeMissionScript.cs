@@ -146,10 +146,10 @@ public class ArcadeMissionScript : ArcadeScriptBase
             			Transform b = group.transform.GetChild(a);
             			float num = GetRelativeAltitude(b);
             			if (num < 0f) {
-                				// num is y minus ground, so num + 200 - y equals 200 - ground, and
+                				// num is y minus ground, so 200 - num equals ground + 200 - y, and
                 				// the new y is ground + 200. For ground 300 and y 250, num is -50
                 				// and the child moves to 500.
-                				b.position += Vector3.up * (num + 200f - b.position.y);
+                				b.position += Vector3.up * (200f - num);
             			}
             			Debug.Log(num + " : " + b.position.y);
         		}
