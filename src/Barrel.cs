@@ -79,32 +79,33 @@ public class Barrel : Common
             gunPodFireSE    = Resources.Load("System/SystemSound/GunFire") as AudioClip;
         }
 
+        Transform seParent = (muzzle.Length > 0) ? muzzle[muzzleCount].transform : transform;
         if(gunPodFireSE)
         {
-            // All sound makers sit on the first muzzle; muzzleCount is still 0 here, so muzzle
-            // must hold at least one entry or this throws.
-            gunPodFireSEMaker = CreateSEMaker3D(gunPodFireSE, muzzle[muzzleCount].transform, soundType, false);
+            // All sound makers sit on the first muzzle (muzzleCount is still 0 here), or on the
+            // barrel itself when muzzle is empty.
+            gunPodFireSEMaker = CreateSEMaker3D(gunPodFireSE, seParent, soundType, false);
             gunPodFireSEMaker.GetComponent<AudioSource>().maxDistance = (gunPodSEMaxDistance * FieldScale);
             gunPodFireSEMaker.GetComponent<AudioSource>().volume      = (MyAccount.volumeSE * MasterVolumeSE * VulLoopVolume);
             gunPodFireSEMaker.GetComponent<AudioSource>().dopplerLevel = 0;
         }
         if(gunPodStartSE)
         {
-            gunPodStartSEMaker = CreateSEMaker3D(gunPodStartSE, muzzle[muzzleCount].transform, soundType, false);
+            gunPodStartSEMaker = CreateSEMaker3D(gunPodStartSE, seParent, soundType, false);
             gunPodStartSEMaker.GetComponent<AudioSource>().maxDistance = (gunPodSEMaxDistance * FieldScale);
             gunPodStartSEMaker.GetComponent<AudioSource>().volume      = (MyAccount.volumeSE * MasterVolumeSE * VulLoopVolume);
             gunPodStartSEMaker.GetComponent<AudioSource>().dopplerLevel = 0;
         }
         if(gunPodLoopSE)
         {
-            gunPodLoopSEMaker = CreateSEMaker3D(gunPodLoopSE, muzzle[muzzleCount].transform, soundType, true);
+            gunPodLoopSEMaker = CreateSEMaker3D(gunPodLoopSE, seParent, soundType, true);
             gunPodLoopSEMaker.GetComponent<AudioSource>().maxDistance = (gunPodSEMaxDistance * FieldScale);
             gunPodLoopSEMaker.GetComponent<AudioSource>().volume      = (MyAccount.volumeSE * MasterVolumeSE * VulLoopVolume);
             gunPodLoopSEMaker.GetComponent<AudioSource>().dopplerLevel = 0;
         }
         if(gunPodStopSE)
         {
-            gunPodStopSEMaker = CreateSEMaker3D(gunPodStopSE, muzzle[muzzleCount].transform, soundType, false);
+            gunPodStopSEMaker = CreateSEMaker3D(gunPodStopSE, seParent, soundType, false);
             gunPodStopSEMaker.GetComponent<AudioSource>().maxDistance = (gunPodSEMaxDistance * FieldScale);
             gunPodStopSEMaker.GetComponent<AudioSource>().volume      = (MyAccount.volumeSE * MasterVolumeSE * VulLoopVolume);
             gunPodStopSEMaker.GetComponent<AudioSource>().dopplerLevel = 0;
@@ -210,6 +211,7 @@ public class Barrel : Common
         if((gunPodLoopSEMaker != null) && (gunPodLoopSEMaker.GetComponent<AudioSource>().isPlaying == false))
         {
             gunPodLoopSEMaker.GetComponent<AudioSource>().Play();
+            seStates = "LOOP";
         }
         if(gunPodFireSEMaker != null)
         {
