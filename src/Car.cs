@@ -148,7 +148,7 @@ public class Car : Common
         float turnAngle = 0f;//舵角
         if (isBack)
         {
-            turnAngle = Vector3.Angle(diff, -transform.forward);
+            turnAngle = Vector3.Angle(diff, -Vector3.forward);
             Debug.DrawLine(transform.position, targetPos);
             if (diff.x > 0f)
             {
@@ -169,12 +169,12 @@ public class Car : Common
 
             for (int i = 0; i < rearWheels.Length; i++)
             {
-                rearWheels[i].steerAngle = Mathf.Lerp(-rearWheels[i].steerAngle, turnAngle, responseSteer * 0.5f);
+                rearWheels[i].steerAngle = Mathf.Lerp(rearWheels[i].steerAngle, turnAngle, responseSteer * 0.5f);
             }
         }
         else
         {
-            turnAngle = Vector3.Angle(diff, transform.forward);
+            turnAngle = Vector3.Angle(diff, Vector3.forward);
             if (diff.x > 0f)
             {
                 turnAngle = Mathf.Clamp(turnAngle * turnAngle * 0.005f, 0f, maxSteerAngle);
@@ -191,7 +191,7 @@ public class Car : Common
 
             for (int i = 0; i < rearWheels.Length; i++)
             {
-                rearWheels[i].steerAngle = Mathf.Lerp(-rearWheels[i].steerAngle, turnAngle, responseSteer*0.5f);
+                rearWheels[i].steerAngle = Mathf.Lerp(rearWheels[i].steerAngle, turnAngle, responseSteer*0.5f);
             }
         }
     }
