@@ -178,7 +178,7 @@ if(fcs.weapon[i].weaponData[j].name.GetComponent<WeaponObject>().unitName==weapo
 /// The Catalog variants use a fixed 1225 km/h for Mach 1 at any altitude. For example, 2450 km/h is
 /// Mach 2. The Altitude variants divide or multiply by the local speed of sound in km/h instead.
 /// </summary>
-public static float knhToMACHCatalog(float speedKmh){return speedKmh/1225;}public static float knhToMACHAltitude(float speedKmh,float altitude){float spSonic=1;float AirTemperature=15;AirTemperature+=Common.AltitudeTemperatureCurve(altitude);spSonic=1/Common.SonicSpeed(273.15f+AirTemperature)*MPStoKPH;return speedKmh*spSonic;}public static float MACHTokmhCatalog(float speedMACH){return speedMACH*1225;}public static float MACHTokmhAltitude(float speedMACH,float altitude){float spSonic=1;float AirTemperature=15;
+public static float knhToMACHCatalog(float speedKmh){return speedKmh/1225;}public static float knhToMACHAltitude(float speedKmh,float altitude){float spSonic=1;float AirTemperature=15;AirTemperature+=Common.AltitudeTemperatureCurve(altitude);spSonic=1/(Common.SonicSpeed(273.15f+AirTemperature)*MPStoKPH);return speedKmh*spSonic;}public static float MACHTokmhCatalog(float speedMACH){return speedMACH*1225;}public static float MACHTokmhAltitude(float speedMACH,float altitude){float spSonic=1;float AirTemperature=15;
 // The speed of sound follows sqrt(k*R*T/M) with air defaults. At 288.15 K (15 °C at sea level) it
 // comes to about 340.6 m/s, or about 1226 km/h. The temperature falls 6.5 °C per 1000 units of
 // altitude, so at 10000 it is 223.15 K, which gives about 299.8 m/s, or about 1079 km/h. Negative
