@@ -94,17 +94,16 @@ public class DamageAreaScript : EffectObject
 		{
 			// The capsule spans damageAreaHeight centred on the spawn point with the given radius,
 			// all scaled by FieldScale.
-			RaycastHit[] hits = Physics.CapsuleCastAll(hitPos - Vector3.up * damageAreaHeight * FieldScale * 0.5f, hitPos + Vector3.up * damageAreaHeight * FieldScale * 0.5f, damageAreaRadius * FieldScale, Vector3.up);
+			RaycastHit[] hits = Physics.CapsuleCastAll(hitPos - Vector3.up * damageAreaHeight * FieldScale * 0.5f, hitPos + Vector3.up * damageAreaHeight * FieldScale * 0.5f, damageAreaRadius * FieldScale, Vector3.up, 0f);
 			for(int i=0; i<hits.Length; i++)
 			{
 				Collider other = hits[i].collider;
 				ObjectBehaviour hitUnit = Common.GetUnitScript(other.transform);
 				if(hitUnit != null && hitUnit.unitType != Common.UnitTypeEnum.EFFECT)
 				{
-					// Hitting the shooter returns from the whole method, so later units are not
-					// damaged and the collider for this shape is not set up.
+					// The shooter is skipped and the remaining units are still processed.
 					if(shooter != null && shooter.gameObject == hitUnit.gameObject)
-						return;
+						continue;
 					if(hitUnit != null && hitUnit.unitTeam != unitTeam)
 					{
 						float damage = 0;
@@ -170,7 +169,7 @@ public class DamageAreaScript : EffectObject
 							if(hitUnit != null && hitUnit.unitType != Common.UnitTypeEnum.EFFECT)
 							{
 								if(shooter != null && shooter.gameObject == hitUnit.gameObject)
-									return;
+									continue;
 								if(hitUnit != null && hitUnit.unitTeam != unitTeam)
 								{
 									float damage = 0;
@@ -221,7 +220,7 @@ public class DamageAreaScript : EffectObject
 				if(hitUnit != null && hitUnit.unitType != Common.UnitTypeEnum.EFFECT)
 				{
 					if(shooter != null && shooter.gameObject == hitUnit.gameObject)
-						return;
+						continue;
 					if(hitUnit != null && hitUnit.unitTeam != unitTeam)
 					{
 						float damage = 0;
@@ -272,8 +271,12 @@ public class DamageAreaScript : EffectObject
 		}
 		if(shooter != null && shooter.gameObject == hitUnit.gameObject)
 			return;
-		// Allies and the shooter are skipped; each entering enemy is damaged on every entry.
+		// Allies, the shooter and colliders already hit are skipped; other entering enemies are damaged.
 		if(hitUnit.unitTeam == unitTeam)
+		{
+			return;
+		}
+		if(hitList.Contains(other.GetInstanceID()))
 		{
 			return;
 		}
