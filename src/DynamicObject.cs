@@ -800,9 +800,9 @@ public abstract class DynamicObject : ObjectBehaviour {
 	/// </summary>
 	void SetRadarIcon() {
 		if(radarIconSetting == RadarIconEnum.NON) {
-			// Color.clear is set only if the tint already equals Color.clear, so a NON icon keeps
-			// whatever tint it already had.
-			if(radarIconMaterial.GetColor("_TintColor") == Color.clear) {
+			// Color.clear is set only if the tint is not already Color.clear, so a NON icon is
+			// hidden on the radar.
+			if(radarIconMaterial.GetColor("_TintColor") != Color.clear) {
 				radarIconMaterial.SetColor("_TintColor", Color.clear);
 			}
 			return;
