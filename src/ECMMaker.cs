@@ -62,7 +62,7 @@ public class ECMMaker : Common
             }
             iconMaterial = jammingRadarIcon.transform.FindChild("Plane").GetComponent<Renderer>().material;
             iconMaterial.SetColor("_TintColor", RadarJammerColor);
-            iconMaterial.SetTexture("_TintColor", RadarIconJammer);
+            iconMaterial.SetTexture("_MainTex", RadarIconJammer);
             jammingRadarIcon.transform.parent = transform;
         }
         if (isActiveOnAwake)
