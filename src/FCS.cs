@@ -614,8 +614,8 @@ public class FCS : Common {
 				if (sortIndex [j] == -1) {
 					sortIndex [j] = i;
 					break;
-				} else if (this.transform.InverseTransformPoint (pylonList [i].transform.position).x <
-				           this.transform.InverseTransformPoint (pylonList [sortIndex [j]].transform.position).x) {
+				} else if (this.transform.InverseTransformPoint (pylonList [label.weaponData [label.usingWeaponID].spotNumber [i]].transform.position).x <
+				           this.transform.InverseTransformPoint (pylonList [label.weaponData [label.usingWeaponID].spotNumber [sortIndex [j]]].transform.position).x) {
 					//sortIndex配列数までループ
 					for (int k = sortIndex.Length - 1; k >= (j + 1); k--) {
 						//１つ上のハードポイントの情報を押し出す90→60→40→30 ハードポイント番号90を格納する場合　90の情報を押し出す
