@@ -293,12 +293,11 @@ public class FortGunScript : GroundObject
         float targetDistance = 0;
         Vector3 myPosition = transform.position;
         Vector3 targetPosition = target.transform.position;
-        Vector3 barrelPosition = barrel.transform.position;
 
         Vector3 predictionPos = targetPosition;
         if (prediction > 0)
         {
-            Vector3 bulletVelocity = barrelPosition * barrelScript.bulletSpeed * KPHtoMPS * FieldScale;
+            Vector3 bulletVelocity = barrel.transform.forward * barrelScript.bulletSpeed * KPHtoMPS * FieldScale;
             float gravityFactor;
 
             if (target as WeaponObject != null)
@@ -327,7 +326,7 @@ public class FortGunScript : GroundObject
             // prediction scales the lead; missiles always get full lead (prediction2 = 1).
             travelTime *= prediction2 * ciwsFactor;
             gravityFactor = 0.5f * 9.81f * barrelScript.bullet[0].GetComponent<BulletObject>().gravityFactor * travelTime * travelTime;
-            predictionPos = targetPosition + ((targetVelocity - (myVelocity - Vector3.Project(myVelocity, barrelPosition))) * travelTime + Vector3.up * gravityFactor);
+            predictionPos = targetPosition + ((targetVelocity - (myVelocity - Vector3.Project(myVelocity, barrel.transform.forward))) * travelTime + Vector3.up * gravityFactor);
 
             if (targetDistance > 80)
             {
@@ -337,7 +336,7 @@ public class FortGunScript : GroundObject
                 }
 
                 gravityFactor = 0.5f * 9.81f * barrelScript.bullet[0].GetComponent<BulletObject>().gravityFactor * travelTime * travelTime;
-                predictionPos = targetPosition + ((targetVelocity - (myVelocity - Vector3.Project(myVelocity, barrelPosition))) * travelTime + Vector3.up * gravityFactor);
+                predictionPos = targetPosition + ((targetVelocity - (myVelocity - Vector3.Project(myVelocity, barrel.transform.forward))) * travelTime + Vector3.up * gravityFactor);
             }
         }
 
