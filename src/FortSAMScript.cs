@@ -136,7 +136,7 @@ public class FortSAMScript : GroundObject
                 {
                     if (option.limitPitchDown > 0)
                     {
-                        if (barrelEuler.x < 360 - option.limitPitchDown || barrelEuler.x < 90)
+                        if (barrelEuler.x < 360 - option.limitPitchDown && barrelEuler.x > 270)
                         {
                             barrel.transform.Rotate(Mathf.Clamp(mobility * targetAngle * FieldScale, 0f, mobility), 0, 0);
                         }
@@ -222,7 +222,7 @@ public class FortSAMScript : GroundObject
             }
             else
             {
-                if (targetAngle > 360 + option.limitPitchLeft || targetAngle < 180)
+                if (targetAngle < -option.limitPitchLeft)
                 {
                     return true;
                 }
