@@ -51,7 +51,7 @@ public class GunPodScript : WeaponPodObject { //
             DynamicObject dyobj = target.GetComponent<DynamicObject>();
 
             // Aims at the target's HUD point offset rather than its pivot.
-            targetPos = target.transform.position + target.transform.InverseTransformDirection(dyobj.hudPos);
+            targetPos = target.transform.position + target.transform.TransformDirection(dyobj.hudPos);
             float lockonRange = 0.0f;
 
             if (dyobj.unitType == Common.UnitTypeEnum.AIR) {
