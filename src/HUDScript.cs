@@ -371,11 +371,11 @@ public class HUDScript : Common {
         // chase camera add it in third person view.
         playerCameraErrorPos = playerCameraTransformVectorOffSet - playerCameraDefaultPos;
 
-        hudADITransform.localScale.Set(hudADITransformScaleX, hudADITransformScaleY, hudADITransformScaleZ);
-        hudCompassTransform.localPosition.Set(hudCompassTransformPositionX, hudCompassTransformPositionY, hudCompassTransformPositionZ);
-        hudCompassTransform.localScale.Set(hudCompassTransformScaleX, hudCompassTransformScaleY, hudCompassTransformScaleZ);
-        hudSideTransform.localScale.Set(hudSideTransformScaleX, hudSideTransformScaleY, hudSideTransformScaleZ);
-        hudVelocityVectorTransform.localScale.Set(hudVelocityVectorTransformScaleX, hudVelocityVectorTransformScaleY, hudVelocityVectorTransformScaleZ);
+        hudADITransform.localScale = new Vector3(hudADITransformScaleX, hudADITransformScaleY, hudADITransformScaleZ);
+        hudCompassTransform.localPosition = new Vector3(hudCompassTransformPositionX, hudCompassTransformPositionY, hudCompassTransformPositionZ);
+        hudCompassTransform.localScale = new Vector3(hudCompassTransformScaleX, hudCompassTransformScaleY, hudCompassTransformScaleZ);
+        hudSideTransform.localScale = new Vector3(hudSideTransformScaleX, hudSideTransformScaleY, hudSideTransformScaleZ);
+        hudVelocityVectorTransform.localScale = new Vector3(hudVelocityVectorTransformScaleX, hudVelocityVectorTransformScaleY, hudVelocityVectorTransformScaleZ);
     }
 
     /// <summary>
