@@ -297,12 +297,14 @@ public class HangerScript : MenuButtonListScript
 		{
 			Vector3 newPlayerPosition = player.transform.position;
 			newPlayerPosition.Set(playerUnitDefaultPosition.x,player.transform.position.y,playerUnitDefaultPosition.z);
+			player.transform.position = newPlayerPosition;
 			player.transform.rotation = playerUnitDefaultRotation;
 		}
 		else if (player != null)
 		{
 			Vector3 newPlayerPosition = player.transform.position;
 			newPlayerPosition.Set(player.transform.position.x, playerUnitDefaultPosition.y, player.transform.position.z);
+			player.transform.position = newPlayerPosition;
 			player.transform.rotation = playerUnitDefaultRotation;
 		}
 		
