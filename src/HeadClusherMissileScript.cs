@@ -71,11 +71,10 @@ public class HeadClusherMissileScript : MissileObject
 						//シーカー有効距離
 						float distance = Vector3.Distance (missileComponent.TargetPos, myPos);
 						//最終値
-						if (distance < ((hopUpAltitude * FieldScale) + (200f)) * FieldScale) {
+						if (guideMode == 0 && distance < (hopUpAltitude + 200f) * FieldScale) {
 							guideMode = 1;
-							// turmTime is rewritten every step while inside the radius, so the 0.5
-							// to 3 second window below keeps moving and mode 2 can be overwritten
-							// back to 1 on the next step.
+							// turmTime is set once when the climb ends, so the 0.5 to 3 second
+							// window below stays fixed and mode 2 is not overwritten back to 1.
 							turmTime = flightTime;
 						}
 						if (guideMode == 1 && flightTime > turmTime + 0.5f && flightTime < turmTime + 3.0f) {
