@@ -165,8 +165,8 @@ public class MenuButtonListWithScrollScript : Common {
 				if (Controller.MenuDownKey()) {
 					SystemManager.PlaySelectSE();
 					// If focus has drifted out of view, the first press only scrolls it back into
-					// view and the focus does not move.
-					if (contents.Count > viewNum && focusIndex < headIndex) {
+					// view and the focus does not move; with no focus (-1) it goes to the first entry.
+					if (contents.Count > viewNum && focusIndex >= 0 && focusIndex < headIndex) {
 						headIndex = focusIndex;
 					} else if (contents.Count > viewNum && focusIndex >= headIndex + viewNum) {
 						headIndex = focusIndex - viewNum + 1;
