@@ -131,8 +131,8 @@ public class MenuLoadKeyConfig : MenuButtonListScript
 				}
 			}
 		}
-		// Indexing loadExplanation[k] and loadMethod[k] for every file assumes every file parsed;
-		// a single unreadable file among readable ones throws KeyNotFoundException.
+		// Every file keeps its own row so indices match keyConfigFileName; a file that did not
+		// parse gets an empty explanation and an execute that does nothing.
 		if (loadMethod.Count > 0)
 		{
 			contents = new List<Common.Contents>(keyConfigFileName.Length + 1);
@@ -142,10 +142,10 @@ public class MenuLoadKeyConfig : MenuButtonListScript
 				contents[k].name = " " + keyConfigFileName[k];
 				contents[k].focus_method = ForwardMethod;
 				contents[k].focus_method += BackMethod;
-				contents[k].explanation = loadExplanation[k];
+				contents[k].explanation = loadExplanation.ContainsKey(k) ? loadExplanation[k] : string.Empty;
 				// Always zero, so the file entries stack with no extra gap.
 				contents[k].margine = 0 * k;
-				contents[k].execute_method = loadMethod[k];
+				contents[k].execute_method = loadMethod.ContainsKey(k) ? loadMethod[k] : Common.NullMethod;
 			}
 			set_initFocusIndex(0);
 		}
