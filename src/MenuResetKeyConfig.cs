@@ -260,9 +260,9 @@ public class MenuResetKeyConfig : MenuButtonListScript
 				headIndex = (int)Mathf.Round(scroll * contentsA.Count);
 				scrollViewVector.y = buttonSize * 1.4f * contentsA.Count * coe * Mathf.Clamp01((float)headIndex / (float)contentsA.Count);
 				if (prevFocusContentAIndex >= 0 && prevFocusContentAIndex < headIndex) {
-					focusIndex = headIndex + contentsA.Count;
+					focusIndex = headIndex;
 				} else if (prevFocusContentAIndex >= 0 && prevFocusContentAIndex >= headIndex + viewNum) {
-					focusIndex = headIndex + contentsA.Count + viewNum - 1;
+					focusIndex = headIndex + viewNum - 1;
 				}
 
 			}
