@@ -267,7 +267,7 @@ public class MenuSettingAxis : MenuButtonListScript {
 						Hide();			//描画しない
 						menuJoyPadAxis.ActivateWithWait();	//ゲームパッド設定画面を復活
 						menuJoyPadAxis.keyWait = Common.keyWaitDefaultTime;
-						break;
+						return;
 					}
 				}
 			}
