@@ -75,7 +75,7 @@ public class MissileCall:Common
             IsCalling = true;
 
             // The same index risk holds as for guns, and an empty list for a shown fox type
-            // throws.
+            // gives null.
             AudioClip clip = GetClip(wapon.fox);
 
             if (clip)
@@ -99,12 +99,12 @@ public class MissileCall:Common
 
         switch (fox)
         {
-            case Foxrot.Fox1: return voiceCallFox1[(int)(random * voiceCallFox1.Count)];
-            case Foxrot.Fox2: return voiceCallFox2[(int)(random * voiceCallFox2.Count)];
-            case Foxrot.Fox3: return voiceCallFox3[(int)(random * voiceCallFox3.Count)];
-            case Foxrot.Rifle: return voiceCallRifle[(int)(random * voiceCallRifle.Count)];
-            case Foxrot.Bruiser: return voiceCallBruiser[(int)(random * voiceCallBruiser.Count)];
-            case Foxrot.BombsAway: return voiceCallBombsAway[(int)(random * voiceCallBombsAway.Count)];
+            case Foxrot.Fox1: return voiceCallFox1.Count > 0 ? voiceCallFox1[(int)(random * voiceCallFox1.Count)] : null;
+            case Foxrot.Fox2: return voiceCallFox2.Count > 0 ? voiceCallFox2[(int)(random * voiceCallFox2.Count)] : null;
+            case Foxrot.Fox3: return voiceCallFox3.Count > 0 ? voiceCallFox3[(int)(random * voiceCallFox3.Count)] : null;
+            case Foxrot.Rifle: return voiceCallRifle.Count > 0 ? voiceCallRifle[(int)(random * voiceCallRifle.Count)] : null;
+            case Foxrot.Bruiser: return voiceCallBruiser.Count > 0 ? voiceCallBruiser[(int)(random * voiceCallBruiser.Count)] : null;
+            case Foxrot.BombsAway: return voiceCallBombsAway.Count > 0 ? voiceCallBombsAway[(int)(random * voiceCallBombsAway.Count)] : null;
         }
         // Fox types with no case here give null, and the caller then only waits Interval.
         return null;
