@@ -86,23 +86,23 @@ public class ObjectList : ScriptableObject
 	public void RemoveUnitList(DynamicObject unit)
 	{
 		unitList.Remove(unit);
-		if(unit.unitType != Common.UnitTypeEnum.WEAPON) {
-			if(unit.unitTeam == Common.UnitTeamEnum.ENEMY) {
-				enemyList.Remove(unit);
-				if(unit.targetFlag == true) targetList.Remove(unit);
-				if(unit.targetFlag == false) nonTargetList.Remove(unit);	
-			}
-			if(unit.unitTeam == Common.UnitTeamEnum.FRIEND) {
-				if(unit.targetFlag == false) friendList.Remove(unit);
-				if(unit.targetFlag == true) escortList.Remove(unit);
-			}
-			if(unit.unitTeam == Common.UnitTeamEnum.THERDFORCE) {
-				thirdForceList.Remove(unit);
-			}
-			if(unit.unitTeam == Common.UnitTeamEnum.NEUTRALITY) {
-				neutralityList.Remove(unit);
-			}
-		} else {
+		// Side lists are cleaned for every unit type, since ResetUnitList files weapons there as well.
+		if(unit.unitTeam == Common.UnitTeamEnum.ENEMY) {
+			enemyList.Remove(unit);
+			if(unit.targetFlag == true) targetList.Remove(unit);
+			if(unit.targetFlag == false) nonTargetList.Remove(unit);	
+		}
+		if(unit.unitTeam == Common.UnitTeamEnum.FRIEND) {
+			if(unit.targetFlag == false) friendList.Remove(unit);
+			if(unit.targetFlag == true) escortList.Remove(unit);
+		}
+		if(unit.unitTeam == Common.UnitTeamEnum.THERDFORCE) {
+			thirdForceList.Remove(unit);
+		}
+		if(unit.unitTeam == Common.UnitTeamEnum.NEUTRALITY) {
+			neutralityList.Remove(unit);
+		}
+		if(unit.unitType == Common.UnitTypeEnum.WEAPON) {
 			weaponList.Remove(unit.GetComponent<WeaponObject>());
 		}
 	}
