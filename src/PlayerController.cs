@@ -201,6 +201,7 @@ public class PlayerController:Common
 		fcs=GetComponent<FCS>();
 		// テストモードのプレイヤー機体を乗り換える
 		var playerList=FindObjectsOfType(typeof(PlayerController)).Cast<PlayerController>().ToArray();
+		bool selfDestroyed=false;
 		foreach(PlayerController player in playerList){
 			if(player==null) continue;
 			if(EventSceneMode||player.gameObject.layer==EventLayerID||EventSceneMode&&player.gameObject.layer==EventLayerID) continue;
@@ -218,6 +219,7 @@ public class PlayerController:Common
 					// survivor keeps the same forward motion.
 					o.GetComponent<Rigidbody>().velocity=transform.forward*airPlane.Speed*KPHtoMPS*FieldScale;
 					Destroy(gameObject);
+					selfDestroyed=true;
 				}
 			}else{
 				if(player!=this&&player.testPlayerUnit){
@@ -247,7 +249,7 @@ public class PlayerController:Common
 		}
 		// Exposes this unit's transform as the player's, so it must run after the swap above has
 		// settled which unit survives.
-		ScriptFunction.PlayerUnitTrans = this.transform;
+		if(!selfDestroyed) ScriptFunction.PlayerUnitTrans = this.transform;
 	}
 
 	/// <summary>
