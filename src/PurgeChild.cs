@@ -69,7 +69,12 @@ public class PurgeChild : Common
                 }
             }
         }
-        // The shooter's team is stored here because IsLockOnable excludes that team.
+        // The shooter's team is stored here because IsLockOnable excludes that team. A shooter
+        // destroyed while waiting gives way to the dispenser, which carries its team.
+        if (tempShooter == null)
+        {
+            tempShooter = gameObject;
+        }
         unitTeam = tempShooter.GetComponent<DynamicObject>().unitTeam;
         int lockNum = 0;
         if(Common.objectList !=  null)
