@@ -3664,9 +3664,11 @@ public class ReplayManager : Common
             // the end of the frame.
             Destroy(menuReplay);
         }
-        menuReplay.Deactivate();
-        menuReplay.Hide();
-        Destroy(menuReplay);
+        if (menuReplay != null) {
+            menuReplay.Deactivate();
+            menuReplay.Hide();
+            Destroy(menuReplay);
+        }
 
         RemoveDontDestroyObject();
 
