@@ -131,8 +131,7 @@ public class ReplayViewerManager : MenuButtonListWithScrollScript {
 			
 			GUI.skin.label.fontSize = (int)(30*Screen.height/1080f);
 			GUI.Label(Common.RectCenter( 10, 210,300,40),Gettext.VS.Strings.T("プレイ日時"));
-			// Only format 1 stores unit and weapons; other formats shift time, result and score up
-			// one row each.
+			// Only format 1 stores unit and weapons; other formats leave those two rows empty.
 			if(replayDataList[replayIndex].dataFormat == 1){
 				GUI.Label(Common.RectCenter( 10, 250,300,40),Gettext.VS.Strings.T("機体"));
 				GUI.Label(Common.RectCenter( 10, 290,300,40),Gettext.VS.Strings.T("兵装"));
@@ -145,14 +144,14 @@ public class ReplayViewerManager : MenuButtonListWithScrollScript {
 			GUI.Label(Common.RectCenter(140, 210,500,40),""+replayDataList[replayIndex].date.ToString());
 
 			if(replayDataList[replayIndex].dataFormat == 1){
-				// The unit is looked up by name in the player unit cache; the lines below
-				// dereference the result without a null check.
+				// The unit is looked up by name in the player unit cache; an unknown unit leaves
+				// the unit and weapon values empty.
 				GameObject playerUnit = GetPlayerUnit(replayDataList[replayIndex].unitName);
-				GUI.Label(Common.RectCenter(240, 250,400,40),playerUnit.GetComponent<DynamicObject>().profileInHanger.name);
+				if(playerUnit != null)GUI.Label(Common.RectCenter(240, 250,400,40),playerUnit.GetComponent<DynamicObject>().profileInHanger.name);
 				StringBuilder sb = new StringBuilder();
 				// One slot per weapon pylon of the unit, joined by "/"; an empty recorded name
 				// shows "---", an unmatched name shows nothing.
-				for(int i=0 ; i<playerUnit.GetComponent<FCS>().weapon.Length ; i++){
+				for(int i=0 ; playerUnit != null && i<playerUnit.GetComponent<FCS>().weapon.Length ; i++){
 					if(replayDataList[replayIndex].weaponName[i] == null || replayDataList[replayIndex].weaponName[i] == string.Empty){
 						sb.Append("---");
 					}else{
@@ -173,13 +172,13 @@ public class ReplayViewerManager : MenuButtonListWithScrollScript {
 				}
 				GUI.Label(Common.RectCenter(340 ,410,300,40),""+replayDataList[replayIndex].score);
 			}else{
-				GUI.Label(Common.RectCenter(340 ,250,300,40),""+new TimeSpan(0,0,(int)replayDataList[replayIndex].clearTime).ToString());
+				GUI.Label(Common.RectCenter(340 ,330,300,40),""+new TimeSpan(0,0,(int)replayDataList[replayIndex].clearTime).ToString());
 				if(replayDataList[replayIndex].clearStatus){
-					GUI.Label(Common.RectCenter(340 ,290,300,40),Gettext.VS.Strings.T("ミッション成功"));
+					GUI.Label(Common.RectCenter(340 ,370,300,40),Gettext.VS.Strings.T("ミッション成功"));
 				}else{
-					GUI.Label(Common.RectCenter(340 ,290,300,40),Gettext.VS.Strings.T("ミッション失敗"));
+					GUI.Label(Common.RectCenter(340 ,370,300,40),Gettext.VS.Strings.T("ミッション失敗"));
 				}
-				GUI.Label(Common.RectCenter(340 ,330,300,40),""+replayDataList[replayIndex].score);
+				GUI.Label(Common.RectCenter(340 ,410,300,40),""+replayDataList[replayIndex].score);
 			}
 		}
 	}
