@@ -1053,6 +1053,7 @@ public class SaveLoad : MonoBehaviour {
 	{
 		KeyCode keyCode = KeyCode.None;
 		
+		if( keyString == "Joystick1Button0" )			keyCode = KeyCode.Joystick1Button0;
 		if( keyString == "Joystick1Button1" )			keyCode = KeyCode.Joystick1Button1;
 		if( keyString == "Joystick1Button2" )			keyCode = KeyCode.Joystick1Button2;
 		if( keyString == "Joystick1Button3" )			keyCode = KeyCode.Joystick1Button3;
@@ -1073,6 +1074,7 @@ public class SaveLoad : MonoBehaviour {
 		if( keyString == "Joystick1Button18" )			keyCode = KeyCode.Joystick1Button18;
 		if( keyString == "Joystick1Button19" )			keyCode = KeyCode.Joystick1Button19;
 		if( keyString == "Joystick1Button20" )			keyCode = KeyCode.Joystick1Button20;
+		if( keyString == "Joystick2Button0" )			keyCode = KeyCode.Joystick2Button0;
 		if( keyString == "Joystick2Button1" )			keyCode = KeyCode.Joystick2Button1;
 		if( keyString == "Joystick2Button2" )			keyCode = KeyCode.Joystick2Button2;
 		if( keyString == "Joystick2Button3" )			keyCode = KeyCode.Joystick2Button3;
@@ -1093,6 +1095,7 @@ public class SaveLoad : MonoBehaviour {
 		if( keyString == "Joystick2Button18" )			keyCode = KeyCode.Joystick2Button18;
 		if( keyString == "Joystick2Button19" )			keyCode = KeyCode.Joystick2Button19;
 		if( keyString == "Joystick2Button20" )			keyCode = KeyCode.Joystick2Button20;
+		if( keyString == "Joystick3Button0" )			keyCode = KeyCode.Joystick3Button0;
 		if( keyString == "Joystick3Button1" )			keyCode = KeyCode.Joystick3Button1;
 		if( keyString == "Joystick3Button2" )			keyCode = KeyCode.Joystick3Button2;
 		if( keyString == "Joystick3Button3" )			keyCode = KeyCode.Joystick3Button3;
@@ -1113,6 +1116,7 @@ public class SaveLoad : MonoBehaviour {
 		if( keyString == "Joystick3Button18" )			keyCode = KeyCode.Joystick3Button18;
 		if( keyString == "Joystick3Button19" )			keyCode = KeyCode.Joystick3Button19;
 		if( keyString == "Joystick3Button20" )			keyCode = KeyCode.Joystick3Button20;
+		if( keyString == "Joystick4Button0" )			keyCode = KeyCode.Joystick4Button0;
 		if( keyString == "Joystick4Button1" )			keyCode = KeyCode.Joystick4Button1;
 		if( keyString == "Joystick4Button2" )			keyCode = KeyCode.Joystick4Button2;
 		if( keyString == "Joystick4Button3" )			keyCode = KeyCode.Joystick4Button3;
@@ -1133,6 +1137,7 @@ public class SaveLoad : MonoBehaviour {
 		if( keyString == "Joystick4Button18" )			keyCode = KeyCode.Joystick4Button18;
 		if( keyString == "Joystick4Button19" )			keyCode = KeyCode.Joystick4Button19;
 		if( keyString == "Joystick4Button20" )			keyCode = KeyCode.Joystick4Button20;
+		if( keyString == "Joystick5Button0" )			keyCode = KeyCode.Joystick5Button0;
 		if( keyString == "Joystick5Button1" )			keyCode = KeyCode.Joystick5Button1;
 		if( keyString == "Joystick5Button2" )			keyCode = KeyCode.Joystick5Button2;
 		if( keyString == "Joystick5Button3" )			keyCode = KeyCode.Joystick5Button3;
@@ -1153,6 +1158,7 @@ public class SaveLoad : MonoBehaviour {
 		if( keyString == "Joystick5Button18" )			keyCode = KeyCode.Joystick5Button18;
 		if( keyString == "Joystick5Button19" )			keyCode = KeyCode.Joystick5Button19;
 		if( keyString == "Joystick5Button20" )			keyCode = KeyCode.Joystick5Button20;
+		if( keyString == "Joystick6Button0" )			keyCode = KeyCode.Joystick6Button0;
 		if( keyString == "Joystick6Button1" )			keyCode = KeyCode.Joystick6Button1;
 		if( keyString == "Joystick6Button2" )			keyCode = KeyCode.Joystick6Button2;
 		if( keyString == "Joystick6Button3" )			keyCode = KeyCode.Joystick6Button3;
@@ -1173,6 +1179,7 @@ public class SaveLoad : MonoBehaviour {
 		if( keyString == "Joystick6Button18" )			keyCode = KeyCode.Joystick6Button18;
 		if( keyString == "Joystick6Button19" )			keyCode = KeyCode.Joystick6Button19;
 		if( keyString == "Joystick6Button20" )			keyCode = KeyCode.Joystick6Button20;
+		if( keyString == "Joystick7Button0" )			keyCode = KeyCode.Joystick7Button0;
 		if( keyString == "Joystick7Button1" )			keyCode = KeyCode.Joystick7Button1;
 		if( keyString == "Joystick7Button2" )			keyCode = KeyCode.Joystick7Button2;
 		if( keyString == "Joystick7Button3" )			keyCode = KeyCode.Joystick7Button3;
@@ -1193,6 +1200,7 @@ public class SaveLoad : MonoBehaviour {
 		if( keyString == "Joystick7Button18" )			keyCode = KeyCode.Joystick7Button18;
 		if( keyString == "Joystick7Button19" )			keyCode = KeyCode.Joystick7Button19;
 		if( keyString == "Joystick7Button20" )			keyCode = KeyCode.Joystick7Button20;
+		if( keyString == "Joystick8Button0" )			keyCode = KeyCode.Joystick8Button0;
 		if( keyString == "Joystick8Button1" )			keyCode = KeyCode.Joystick8Button1;
 		if( keyString == "Joystick8Button2" )			keyCode = KeyCode.Joystick8Button2;
 		if( keyString == "Joystick8Button3" )			keyCode = KeyCode.Joystick8Button3;
@@ -1213,6 +1221,7 @@ public class SaveLoad : MonoBehaviour {
 		if( keyString == "Joystick8Button18" )			keyCode = KeyCode.Joystick8Button18;
 		if( keyString == "Joystick8Button19" )			keyCode = KeyCode.Joystick8Button19;
 		if( keyString == "Joystick8Button20" )			keyCode = KeyCode.Joystick8Button20;
+		if( keyString == "Joystick9Button0" )			keyCode = KeyCode.Joystick9Button0;
 		if( keyString == "Joystick9Button1" )			keyCode = KeyCode.Joystick9Button1;
 		if( keyString == "Joystick9Button2" )			keyCode = KeyCode.Joystick9Button2;
 		if( keyString == "Joystick9Button3" )			keyCode = KeyCode.Joystick9Button3;
@@ -1233,6 +1242,7 @@ public class SaveLoad : MonoBehaviour {
 		if( keyString == "Joystick9Button18" )			keyCode = KeyCode.Joystick9Button18;
 		if( keyString == "Joystick9Button19" )			keyCode = KeyCode.Joystick9Button19;
 		if( keyString == "Joystick9Button20" )			keyCode = KeyCode.Joystick9Button20;
+		if( keyString == "Joystick10Button0" )			keyCode = KeyCode.Joystick10Button0;
 		if( keyString == "Joystick10Button1" )			keyCode = KeyCode.Joystick10Button1;
 		if( keyString == "Joystick10Button2" )			keyCode = KeyCode.Joystick10Button2;
 		if( keyString == "Joystick10Button3" )			keyCode = KeyCode.Joystick10Button3;
@@ -1253,6 +1263,7 @@ public class SaveLoad : MonoBehaviour {
 		if( keyString == "Joystick10Button18" )			keyCode = KeyCode.Joystick10Button18;
 		if( keyString == "Joystick10Button19" )			keyCode = KeyCode.Joystick10Button19;
 		if( keyString == "Joystick10Button20" )			keyCode = KeyCode.Joystick10Button20;
+		if( keyString == "Joystick11Button0" )			keyCode = KeyCode.Joystick11Button0;
 		if( keyString == "Joystick11Button1" )			keyCode = KeyCode.Joystick11Button1;
 		if( keyString == "Joystick11Button2" )			keyCode = KeyCode.Joystick11Button2;
 		if( keyString == "Joystick11Button3" )			keyCode = KeyCode.Joystick11Button3;
