@@ -27,8 +27,8 @@ public class ScreenResizeChecker : MonoBehaviour {
 			} else if (resolution.y > Screen.currentResolution.height) {
 				resolution = new Vector2 (Screen.currentResolution.height * minimunScreenAspectRate, Screen.currentResolution.height);
 			}
-			// Truncation to int can leave the result a pixel short of 3:2.
-			Screen.SetResolution ((int)resolution.x, (int)resolution.y, Screen.fullScreen);
+			// Width is rounded up so the result is never a pixel short of 3:2.
+			Screen.SetResolution (Mathf.CeilToInt (resolution.x), (int)resolution.y, Screen.fullScreen);
 		}
 	}
 
