@@ -596,9 +596,9 @@ public abstract class ScriptFunction : Common
 				MyAccount.campaignList[MyAccount.usingCampaignNumber].campaignScore += score;
 				MyAccount.campaignList[MyAccount.usingCampaignNumber].campaignLastTime = System.DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
 			}
-			// Each slot keeps the highest value ever stored. For clearTime that means the longest
-			// clear, not the fastest. clearStatus is ORed so a clear is never taken back.
-			if(MyAccount.clearData[CurrentMissionID].clearTime[CurrentDifficulty] < clearTime){
+			// Score and rank keep the highest value ever stored; clearTime keeps the fastest clear,
+			// with 0 meaning no time stored yet. clearStatus is ORed so a clear is never taken back.
+			if(MyAccount.clearData[CurrentMissionID].clearTime[CurrentDifficulty] <= 0 || MyAccount.clearData[CurrentMissionID].clearTime[CurrentDifficulty] > clearTime){
 				MyAccount.clearData[CurrentMissionID].clearTime[CurrentDifficulty] = clearTime;
 			}
 			if(MyAccount.clearData[CurrentMissionID].score[CurrentDifficulty] < score){
