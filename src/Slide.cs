@@ -29,6 +29,7 @@ public class SlideManager: Common
 	//
 	protected float slideTotalTime;
 	protected float nowtime;
+	private bool exiting = false;
 	public bool    pageSkipByInput = false;
 	public bool    speedUpByInput  = false;
 	
@@ -203,6 +204,10 @@ public class SlideManager: Common
 	{
 		// Update keeps calling CloseNowPage on the last page during the two-second wait, so Exit
 		// can be entered more than once.
+		if(exiting){
+			return ;
+		}
+		exiting = true;
 		StartCoroutine(ExitRoutine());
 	}
 	
