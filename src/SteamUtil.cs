@@ -288,7 +288,7 @@ public class SteamUtil
 		// Every string argument sent to the native library passes through here, so all of them are
 		// UTF-8.
 		Encoding enc = Encoding.GetEncoding("utf-8");
-		return enc.GetBytes(str);
+		return enc.GetBytes(str + "\0");
 	}
 
 	///////////////////////////////////////////////////////////

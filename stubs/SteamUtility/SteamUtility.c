@@ -37,7 +37,7 @@ static received_callback on_received;
 static stored_callback on_stored;
 static char stored_text[CAP_DEFAULT + 1];
 
-/* SteamUtil.GetBytes sends the UTF-8 bytes of an id without a terminating 0, and the C side gets no length.
+/* SteamUtil.GetBytes sends the UTF-8 bytes of an id with a terminating 0; the C side gets no length.
    Every id the game sends is made of ASCII letters, digits and '_', so the id ends at the first other byte. */
 static const char *id_of(const unsigned char *p)
 {
