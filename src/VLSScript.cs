@@ -107,7 +107,7 @@ public class VLSScript : GroundObject {
                 }
             }
             else {
-                if (angle > 360 + option.limitPitchLeft || angle < 180) {
+                if (angle < -option.limitPitchLeft) {
                     return true;
                 }
             }

@@ -258,6 +258,8 @@ public class MissionPlayTests : GameTest
 			NoFlareDispenser();
 			ship = Ship("Ship", Enemy, new Vector3(0, 0, 330));
 			vls = Vls(Enemy, ship.transform, Missile(typeof(NormalMissileScript)));
+			// The launcher faces aft, where the player comes from: its arc is 120° to each side.
+			vls.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
 		});
 		DynamicObject player = ScriptFunction.PlayerUnitTrans.GetComponent<DynamicObject>();
 		// The player flies at the ship; the HUD warns of the lock and of the missile, then shows the hit.
