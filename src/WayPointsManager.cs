@@ -46,7 +46,11 @@ public class WayPointsManager : MonoBehaviour {
 	public void AddWayPoint(){
 		// The new point copies the last point's position and rotation, or this object's when the
 		// list is empty, so it starts on the path's end.
+#if UNITY_EDITOR
+		GameObject pointObject = Instantiate (UnityEditor.AssetDatabase.LoadAssetAtPath ("Assets/AssistWindow/WayPointsGizmos/point.prefab", typeof(GameObject))) as GameObject;
+#else
 		GameObject pointObject = Instantiate (Resources.Load ("Assets/AssistWindow/WayPointsGizmos/point.prefab", typeof(GameObject))) as GameObject;
+#endif
 		pointObject.transform.parent = this.transform;
 		Transform fromPoint = wayPointsDataList.Count == 0 ? this.transform : wayPointsDataList [wayPointsDataList.Count - 1].wayPoint;
 		pointObject.transform.position = fromPoint.position;
