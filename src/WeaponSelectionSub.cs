@@ -351,9 +351,8 @@ public class WeaponSelectionSub : MenuButtonListWithScrollScript
                     for(int l = 0; l < weapon[k].weaponData.Length; l++)
                     {
                         // Only the weapon whose unitName matches the account entry for slot k
-                        // counts as mounted there; candidates with the same index l as weaponIndex
-                        // are skipped.
-                        if((l != (weaponIndex)) && (weapon[k].weaponData[l].name.GetComponent<WeaponObject>().unitName == Common.MyAccount.usingWeaponName[k]))
+                        // counts as mounted there.
+                        if(weapon[k].weaponData[l].name.GetComponent<WeaponObject>().unitName == Common.MyAccount.usingWeaponName[k])
                         {
                             for(int m = 0; m < weapon[k].weaponData[l].spotNumber.Length; m++)
                             {
