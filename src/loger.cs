@@ -27,7 +27,16 @@ public class loger : MonoBehaviour
     {
         // Second-resolution timestamp plus name, relative to the working directory; false
         // overwrites an existing file.
-        sw = new StreamWriter(System.DateTime.Now.ToString("yyyyMMddHHmmss") + logName + ".txt", false);
+        string path = System.DateTime.Now.ToString("yyyyMMddHHmmss") + logName;
+        try
+        {
+            sw = new StreamWriter(path + ".txt", false);
+        }
+        catch (IOException)
+        {
+            // The file is already held open by another logger with the same name this second.
+            sw = new StreamWriter(path + "_" + GetInstanceID() + ".txt", false);
+        }
     }
 
     public void SWWriteLine(string message)
