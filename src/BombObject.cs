@@ -287,9 +287,9 @@ public class BombObject : WeaponObject
 	public Vector3 PredictPostion(GameObject unit)
 	{
 		var target_db = target.GetComponent<DynamicObject>();
-		// hudPos is changed from world to local direction by the unit's transform before being
+		// hudPos is turned from the unit's local to a world direction by its transform before being
 		// added to its position.
-		return unit.transform.position + unit.transform.InverseTransformDirection(target_db.hudPos);
+		return unit.transform.position + unit.transform.TransformDirection(target_db.hudPos);
 	}	
 
 	//================================

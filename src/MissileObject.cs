@@ -327,11 +327,11 @@ public abstract class MissileObject : WeaponObject
 				w *= Mathf.Clamp01((600f - Vector3.Distance(missilePos, unitPos)) / 100f) * prediction;
 				// The aim point adds the target's motion over w, its HUD offset, and a fixed 10
 				// units ahead along its facing, scaled by FieldScale.
-				return unitPos + unitVelocity * w + unit.transform.InverseTransformDirection(dynamicObject.hudPos) + unit.transform.forward * 10f * FieldScale;
+				return unitPos + unitVelocity * w + unit.transform.TransformDirection(dynamicObject.hudPos) + unit.transform.forward * 10f * FieldScale;
 			}
-			return unitPos + unit.transform.InverseTransformDirection(dynamicObject.hudPos);
+			return unitPos + unit.transform.TransformDirection(dynamicObject.hudPos);
 		}
-		return unitPos + unit.transform.InverseTransformDirection(dynamicObject.hudPos);
+		return unitPos + unit.transform.TransformDirection(dynamicObject.hudPos);
 	}
 
 	public override void Damage(float damage, GameObject hit)
