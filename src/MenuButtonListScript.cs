@@ -156,7 +156,7 @@ public class MenuButtonListScript : Common {
 					}
 
 					// With focusIndex at -1 (nothing focused) neither activation nor the focus
-					// callback runs.
+					// callback runs, and a confirm press is dropped.
 					if (focusIndex >= 0 && focusIndex < contents.Count) {
 						int prevFocusIndex = focusIndex;
 						if (tempInputOK) {
@@ -168,6 +168,8 @@ public class MenuButtonListScript : Common {
 							contents[prevFocusIndex].focus_method();
 							EscapeMethod();
 						}
+					} else {
+						tempInputOK = false;
 					}
 				}
 				if (is_waiting) {

@@ -240,6 +240,8 @@ public class MenuButtonListWithScrollScript : Common {
 						contents[prevFocusIndex].focus_method();
 						EscapeMethod();
 					}
+				} else {
+					tempInputOK = false;
 				}
 			}
 			if (is_waiting) {
