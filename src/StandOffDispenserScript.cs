@@ -320,7 +320,7 @@ public class StandOffDispenserScript : MissileObject
 			if (number > 0) {
 				for (int i = 0; i < number; i++) {
 					// Bombs are released with no target, falling ballistically.
-					launcherScript.Discharge (shooter, null, weaponData);
+					launcherScript.Discharge (shooter != null ? shooter : gameObject, null, weaponData);
 					count++;
 					distance -= deltaLength;
 				}
