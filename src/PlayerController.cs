@@ -1889,7 +1889,7 @@ public class PlayerController:Common
 			Vector3 currentPos = transform.position;
 			Transform nearest = tempArray
 				.Where (go => go != null)
-				.Select (go => new fh<GameObject,Vector3> (go.gameObject, go.transform.position))
+				.Select (go => new ObjectAndPosition<GameObject,Vector3> (go.gameObject, go.transform.position))
 				.Aggregate ((current, next) => (current.position - currentPos).sqrMagnitude < (next.position - currentPos).sqrMagnitude ? current : next)
 				.go.transform;
 			cautionSEMaker.transform.position = currentPos + (nearest.position - currentPos).normalized * 200 * FieldScale;
@@ -1917,7 +1917,7 @@ public class PlayerController:Common
 				Vector3 currentPos = transform.position;
 				Transform nearest = tempArray
 					.Where (go => go != null)
-					.Select (go => new fh<GameObject,Vector3> (go.gameObject, go.transform.position))
+					.Select (go => new ObjectAndPosition<GameObject,Vector3> (go.gameObject, go.transform.position))
 					.Aggregate ((current, next) => (current.position - currentPos).sqrMagnitude < (next.position - currentPos).sqrMagnitude ? current : next)
 					.go.transform;
 				warningSEMaker.transform.position=currentPos+(nearest.position-currentPos).normalized*200*FieldScale;
