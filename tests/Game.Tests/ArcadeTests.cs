@@ -10,6 +10,8 @@ public class ArcadeTests : GameTest
 	{
 		Start("Title");
 		Press(KeyCode.Return);
+		// Nothing is focused yet: a confirm now is dropped, not run by the next Down.
+		Press(KeyCode.Return);
 		Press(KeyCode.DownArrow);
 		Assert.Equal("> Start arcade mode [anti-air]", Focused);
 		Press(KeyCode.Return);
@@ -23,8 +25,13 @@ public class ArcadeTests : GameTest
 		Press(KeyCode.DownArrow);
 		Press(KeyCode.DownArrow);
 		Assert.Equal(">  Sortie", Focused);
+		Transform parked = Object.FindObjectOfType<HangerScript>().player.transform;
+		float height = parked.position.y;
 		Press(KeyCode.Return);
-		FrameLoop.RunSeconds(7.5f);
+		// The unit rolls out at its parked height.
+		FrameLoop.RunSeconds(5.5f);
+		Assert.InRange(parked.position.y, height - 0.5f, height + 0.5f);
+		FrameLoop.RunSeconds(2f);
 		Assert.Equal("Arcade", Application.loadedLevelName);
 	}
 

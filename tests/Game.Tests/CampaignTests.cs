@@ -217,6 +217,8 @@ public class CampaignTests : GameTest
 	public void AFreeMissionClearKeepsTheResultForItsDifficultyOnlyAndGoesBackToFreeMission()
 	{
 		Start("FreeMission");
+		// A slower clear of this mission and difficulty from before.
+		Common.MyAccount.clearData[2].clearTime[3] = 9999f;
 		// A sortie earlier in the session left the Hangar's state.
 		Common.testMode = false;
 		ScriptFunction.PlayerUnitName = "SAF-22";
@@ -254,6 +256,7 @@ public class CampaignTests : GameTest
 		SaveData.Account saved = Saved();
 		Assert.True(saved.clearData[2].clearStatus[3]);
 		Assert.True(saved.clearData[2].score[3] > 20000);
+		Assert.InRange(saved.clearData[2].clearTime[3], 8f, 30f);
 		Assert.False(saved.clearData[2].clearStatus[2]);
 		Assert.Equal(0, saved.campaignList[0].campaignScore);
 		Assert.Equal(string.Empty, saved.campaignList[0].campaignLastTime);

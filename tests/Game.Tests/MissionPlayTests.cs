@@ -111,8 +111,13 @@ public class MissionPlayTests : GameTest
 	[Fact]
 	public void HudShowsSpeedAltitudeTargetAndTheStallWarning()
 	{
+		// Saved at a wide 80° field of view: the gauges are drawn larger by tan 40° / tan 22.5°, to keep
+		// their size on screen.
+		Start("Title");
+		Common.MyAccount.playerCameraFovAngle = 80f;
 		Load(() => PlayerMission(new Vector3(0, 100, 0)));
 		FrameLoop.RunSeconds(0.5f);
+		Assert.InRange(HUDScript.hudCompassTransform.localScale.x / Object.FindObjectOfType<HUDScript>().defaultHUDCompassScaleX, 2f, 2.05f);
 		Transform player = ScriptFunction.PlayerUnitTrans;
 		string[] lines = GUIRecorder.Lines.Select(l => l.Trim()).ToArray();
 		Assert.Equal(((int)player.GetComponent<AirPlane>().Speed).ToString(), lines[System.Array.IndexOf(lines, "SPD") + 1]);
@@ -261,6 +266,8 @@ public class MissionPlayTests : GameTest
 			// The launcher faces aft, where the player comes from: its arc is 120° to each side.
 			vls.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
 		});
+		// Behind-left of it, outside that arc, above it and inside its range ring: not in range.
+		Assert.False(vls.IsInRange(vls.transform.position + new Vector3(100f, 100f, 200f)));
 		DynamicObject player = ScriptFunction.PlayerUnitTrans.GetComponent<DynamicObject>();
 		// The player flies at the ship; the HUD warns of the lock and of the missile, then shows the hit.
 		var seen = new System.Collections.Generic.HashSet<string>();

@@ -223,7 +223,11 @@ public class OptionsTests : GameTest
 		Keys(KeyCode.DownArrow, KeyCode.Return);
 		Assert.Equal(KeyCode.Z, Common.MyAccount.keyConfig[0].keyboard.missile);
 
+		// A .xml that is no settings file, beside it, gets an empty row of its own.
+		File.WriteAllText("Save/notes.xml", "not a settings file");
 		Keys(KeyCode.DownArrow, KeyCode.Return, KeyCode.DownArrow, KeyCode.Return);
+		Assert.Contains(GUIRecorder.Lines, line => line.EndsWith(" Save/notes.xml"));
+		Down(System.Array.IndexOf(Directory.GetFiles("Save", "*.xml"), file));
 		Assert.Equal(">  " + file, Focused);
 		Press(KeyCode.Return);
 		Assert.Equal(KeyCode.Q, Common.MyAccount.keyConfig[0].keyboard.missile);
@@ -253,6 +257,7 @@ public class OptionsTests : GameTest
 		Assert.Equal(">  " + file, Focused);
 		Press(KeyCode.Return);
 		Assert.Equal(KeyCode.Joystick1Button2, Common.MyAccount.keyConfig[0].button.gun);
+		Assert.Equal(KeyCode.Joystick1Button0, Common.MyAccount.keyConfig[0].button.weapon);
 		Assert.Equal(KeyCode.Joystick1Button2, AfterRestart("Pad A").keyConfig[0].button.gun);
 	}
 }

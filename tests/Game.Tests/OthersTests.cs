@@ -56,6 +56,7 @@ public class OthersTests : GameTest
 			(1280, 720, 1280, 720),
 			(1000, 1300, 1920, 1280),
 			(800, 1200, 1620, 1080),
+			(1000, 721, 1082, 721),
 		};
 		foreach (var c in cases)
 		{
