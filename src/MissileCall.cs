@@ -99,14 +99,20 @@ public class MissileCall:Common
 
         switch (fox)
         {
-            case Foxrot.Fox1: return voiceCallFox1.Count > 0 ? voiceCallFox1[(int)(random * voiceCallFox1.Count)] : null;
-            case Foxrot.Fox2: return voiceCallFox2.Count > 0 ? voiceCallFox2[(int)(random * voiceCallFox2.Count)] : null;
-            case Foxrot.Fox3: return voiceCallFox3.Count > 0 ? voiceCallFox3[(int)(random * voiceCallFox3.Count)] : null;
-            case Foxrot.Rifle: return voiceCallRifle.Count > 0 ? voiceCallRifle[(int)(random * voiceCallRifle.Count)] : null;
-            case Foxrot.Bruiser: return voiceCallBruiser.Count > 0 ? voiceCallBruiser[(int)(random * voiceCallBruiser.Count)] : null;
-            case Foxrot.BombsAway: return voiceCallBombsAway.Count > 0 ? voiceCallBombsAway[(int)(random * voiceCallBombsAway.Count)] : null;
+            case Foxrot.Fox1: return Pick(voiceCallFox1, random);
+            case Foxrot.Fox2: return Pick(voiceCallFox2, random);
+            case Foxrot.Fox3: return Pick(voiceCallFox3, random);
+            case Foxrot.Rifle: return Pick(voiceCallRifle, random);
+            case Foxrot.Bruiser: return Pick(voiceCallBruiser, random);
+            case Foxrot.BombsAway: return Pick(voiceCallBombsAway, random);
         }
         // Fox types with no case here give null, and the caller then only waits Interval.
         return null;
+    }
+
+    // An empty list gives null.
+    static AudioClip Pick(List<AudioClip> clips, float random)
+    {
+        return clips.Count > 0 ? clips[(int)(random * clips.Count)] : null;
     }
 }
