@@ -211,20 +211,19 @@ public class FortSAMScript : GroundObject
 
             targetAngle = Vector3.Angle(Vector3.forward, localPositionY2);
 
-            // Returns true as soon as the horizontal check passes, so the vertical checks below
-            // apply only when it fails.
+            // A target outside the horizontal arc is out of range, whatever its height.
             if (localPositionY.x > 0)
             {
-                if (targetAngle < option.limitPitchRight || targetAngle > 180)
+                if (targetAngle >= option.limitPitchRight)
                 {
-                    return true;
+                    return false;
                 }
             }
             else
             {
-                if (targetAngle < -option.limitPitchLeft)
+                if (targetAngle >= -option.limitPitchLeft)
                 {
-                    return true;
+                    return false;
                 }
             }
 

@@ -98,17 +98,17 @@ public class VLSScript : GroundObject {
             // ヨー
             var yawLocalPos = localPos;
             yawLocalPos.y = 0;
-            // Vector3.Angle returns 0 to 180, so the checks above 180 or against 360 minus a limit
-            // never decide the result.
+            // A target outside the arc is out of range, whatever its height. Vector3.Angle returns
+            // 0 to 180, so the pitch checks below against 360 minus a limit never decide the result.
             angle = Vector3.Angle(Vector3.forward, yawLocalPos);
             if (localPos.x > 0) {
-                if (angle < option.limitPitchRight || angle > 180) {
-                    return true;
+                if (angle >= option.limitPitchRight) {
+                    return false;
                 }
             }
             else {
-                if (angle < -option.limitPitchLeft) {
-                    return true;
+                if (angle >= -option.limitPitchLeft) {
+                    return false;
                 }
             }
 

@@ -46,6 +46,8 @@ public class MissionPlayTests : GameTest
 			sam.antiGround = true;
 			tank = Tank("Tank", Friend, new Vector3(20, 30, 150));
 		});
+		// Behind the site at its own height, outside its 120° arcs: not in range.
+		Assert.False(sam.IsInRange(new Vector3(0, 0, -150)));
 		for (int i = 0; i < 40 && tank.hp == 100f; i++) FrameLoop.RunSeconds(0.5f);
 		// One blast of the missile's ground damage.
 		Assert.Equal(50f, tank.hp);
@@ -266,8 +268,9 @@ public class MissionPlayTests : GameTest
 			// The launcher faces aft, where the player comes from: its arc is 120° to each side.
 			vls.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
 		});
-		// Behind-left of it, outside that arc, above it and inside its range ring: not in range.
+		// Behind-left of it, outside that arc, above or below it and inside its range ring: not in range.
 		Assert.False(vls.IsInRange(vls.transform.position + new Vector3(100f, 100f, 200f)));
+		Assert.False(vls.IsInRange(vls.transform.position + new Vector3(100f, -1f, 200f)));
 		DynamicObject player = ScriptFunction.PlayerUnitTrans.GetComponent<DynamicObject>();
 		// The player flies at the ship; the HUD warns of the lock and of the missile, then shows the hit.
 		var seen = new System.Collections.Generic.HashSet<string>();
