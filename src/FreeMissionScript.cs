@@ -91,10 +91,12 @@ public class FreeMissionScript : MenuButtonListScript
 			
 			//ミッション名に変更
 			for(int i=0;i<Enum.GetNames(typeof(Common.DifficultyEnum)).Length;i++){
-				contents[count].name=" "+Common.MissionList.missionList[count].missionName;
-				contents[count].focus_method=ForwardMethod;
-				contents[count].execute_method=SelectDifficlyMethod;
-				contents[count].explanation=Gettext.VS.Strings.T("開始するミッションを選択してください");
+				if(Common.MyAccount.clearData[count].clearStatus[i]){
+					contents[count].name=" "+Common.MissionList.missionList[count].missionName;
+					contents[count].focus_method=ForwardMethod;
+					contents[count].execute_method=SelectDifficlyMethod;
+					contents[count].explanation=Gettext.VS.Strings.T("開始するミッションを選択してください");
+				}
 			}
 		}
 		contents.Add(new Common.Contents());

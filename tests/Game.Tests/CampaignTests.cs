@@ -79,18 +79,23 @@ public class CampaignTests : GameTest
 	{
 		Start("Title");
 		SaveData.Account account = Common.MyAccount;
+		// Only mission 1 is cleared, so only it is unlocked, and the focus starts on it.
+		account.clearData[1].clearStatus[1] = true;
 		account.clearData[1].clearTime[1] = 125.7f;
 		account.clearData[1].score[1] = 31000;
 		SaveLoad.Save();
 		Restart();
 
 		Start("FreeMission");
-		Assert.Equal(new[] { ">  チュートリアル", "   対空戦", "   対地攻撃", "   対艦戦", "  Back to title" }, GUIRecorder.Lines.Take(5));
-		Press(KeyCode.DownArrow);
-		Assert.Equal(">  対空戦", Focused);
+		Assert.Equal(new[] { "  ??????", ">  対空戦", "  ??????", "  ??????", "  Back to title" }, GUIRecorder.Lines.Take(5));
 		Assert.Contains("  00:02:05", GUIRecorder.Lines);
 		Assert.Contains("  31000", GUIRecorder.Lines);
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.Return);
+		Assert.Equal("> ??????", Focused);
+		Assert.Contains("  The mission is not unlocked", GUIRecorder.Lines);
 
+		Press(KeyCode.DownArrow);
 		Press(KeyCode.Return);
 		Assert.Equal("> Beginner", Focused);
 		Press(KeyCode.DownArrow);
@@ -216,9 +221,12 @@ public class CampaignTests : GameTest
 	[Fact]
 	public void AFreeMissionClearKeepsTheResultForItsDifficultyOnlyAndGoesBackToFreeMission()
 	{
-		Start("FreeMission");
-		// A slower clear of this mission and difficulty from before.
+		Start("Title");
+		// A clear of this mission on Beginner, which unlocks it, and a slower one on Hard from before.
+		Common.MyAccount.clearData[2].clearStatus[0] = true;
 		Common.MyAccount.clearData[2].clearTime[3] = 9999f;
+		SaveLoad.Save();
+		Start("FreeMission");
 		// A sortie earlier in the session left the Hangar's state.
 		Common.testMode = false;
 		ScriptFunction.PlayerUnitName = "SAF-22";
@@ -237,8 +245,6 @@ public class CampaignTests : GameTest
 			tank.targetFlag = true;
 			tank.CarStates = TankScript.CarStatesEnum.STOP;
 		};
-		Press(KeyCode.DownArrow);
-		Press(KeyCode.DownArrow);
 		Press(KeyCode.Return);
 		Press(KeyCode.DownArrow);
 		Press(KeyCode.DownArrow);
