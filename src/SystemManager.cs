@@ -279,11 +279,11 @@ public class SystemManager : Common {
 	}
 	/// <summary>
 	/// Ignored while a crossfade is running. The new music goes to the slot that is not current.
+	/// The flag is set after PlayBGM, which clears it.
 	/// </summary>
 	public static void CrossFadeBGM(AudioClip intro, AudioClip loop) {
 		if(!CrossFadeBGMFlag) {
 			FadeBGMFlag = false;
-			CrossFadeBGMFlag = true;
 			
 			if(CurrentBGMPlayerID == 0) {
 				PlayBGM(intro, loop, 1);
@@ -291,6 +291,7 @@ public class SystemManager : Common {
 			if(CurrentBGMPlayerID == 1) {
 				PlayBGM(intro, loop, 0);
 			}
+			CrossFadeBGMFlag = true;
 		}
 	}
 

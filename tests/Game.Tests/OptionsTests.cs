@@ -90,6 +90,16 @@ public class OptionsTests : GameTest
 	}
 
 	[Fact]
+	public void CrossFadeFadesTheCurrentBgmSlotOutAndMakesTheOtherOneCurrent()
+	{
+		Start("Title");
+		SystemManager.CrossFadeBGM(null, null);
+		FrameLoop.RunSeconds(10f);
+		Assert.Equal(1, SystemManager.CurrentBGMPlayerID);
+		Assert.True(SystemManager.BgmPlayerLoop[0].GetComponent<AudioSource>().volume < 0.05f);
+	}
+
+	[Fact]
 	public void ScreenFullScreenAndFrameRateAreSavedAndInForceAfterARestart()
 	{
 		OpenScreen(2);
