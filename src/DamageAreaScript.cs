@@ -143,14 +143,13 @@ public class DamageAreaScript : EffectObject
 		}
 		if(areaShape == Common.AreaShapeEnum.CUBE)
 		{
-			// The sphere radius starts at the scaled width and is reduced to the scaled height or
-			// depth when the compare with the raw value passes.
+			// The sphere radius is the smallest of the scaled width, height and depth.
 			float overlapRadius = damageAreaWidth * FieldScale;
-			if(overlapRadius > damageAreaHeight)
+			if(overlapRadius > damageAreaHeight * FieldScale)
 			{
 				overlapRadius = damageAreaHeight * FieldScale;
 			}
-			if(overlapRadius > damageAreaDepth)
+			if(overlapRadius > damageAreaDepth * FieldScale)
 			{
 				overlapRadius = damageAreaDepth * FieldScale;
 			}

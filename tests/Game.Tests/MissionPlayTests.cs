@@ -53,6 +53,30 @@ public class MissionPlayTests : GameTest
 		Assert.Equal(50f, tank.hp);
 	}
 
+	[Fact]
+	public void CubeDamageAreaSearchesNoFurtherThanItsSmallestSide()
+	{
+		TankScript inside = null, below = null;
+		Load(() =>
+		{
+			Root<TempRoot>();
+			inside = Tank("Inside", Friend, Vector3.zero);
+			below = Tank("Below", Friend, new Vector3(0, -6, 0));
+		});
+		FrameLoop.RunSeconds(0.5f);
+		DamageAreaScript area = Common.damageAreaData.GetComponent<DamageAreaScript>().InstantiateInPool(Vector3.zero, Quaternion.identity).GetComponent<DamageAreaScript>();
+		area.areaShape = Common.AreaShapeEnum.CUBE;
+		area.damageGround = 10f;
+		// 10 x 2 x 10 once scaled: its search sphere's radius is 2, so the unit 6 below is not reached.
+		area.damageAreaWidth = 100f;
+		area.damageAreaHeight = 20f;
+		area.damageAreaDepth = 100f;
+		area.unitTeam = Enemy;
+		area.AwakeDamageArea();
+		Assert.True(inside.hp < 100f);
+		Assert.Equal(100f, below.hp);
+	}
+
 	static void Hold(KeyCode key, float seconds)
 	{
 		Input.SetKey(key, true);
